@@ -1,0 +1,20 @@
+using quaviza.ViewModels;
+using Microsoft.Maui.Controls;
+using SQLite;
+
+namespace quaviza;
+
+[Preserve(AllMembers = true)]
+public partial class MainPage: ContentPage
+{
+    public MainPage(VwModelHome vm)
+	{
+		InitializeComponent();
+        // The label's title binding resolves against this view model.
+        BindingContext = vm;
+    }
+    
+
+
+
+}
