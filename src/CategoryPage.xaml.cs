@@ -2,7 +2,6 @@ using quaviza.Services;
 
 namespace quaviza;
 
-[XamlFilePath("CategoryPage.xaml")]
 [SQLite.PreserveAttribute(AllMembers = true)]
 public partial class CategoryPage : ContentPage
 {

@@ -7,8 +7,6 @@ using Microsoft.Maui.Controls;
 using Button = Microsoft.Maui.Controls.Button;
 using static System.Console;
 using quaviza.Classes;
-using quaviza.Data;
-using CommunityToolkit.Maui.Animations;
 using Microsoft.Maui.Storage;
 using System.Diagnostics;
 using Microsoft.Maui.LifecycleEvents;

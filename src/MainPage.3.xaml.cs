@@ -4,7 +4,6 @@ using SQLite;
 
 namespace quaviza;
 
-[Preserve(AllMembers = true)]
 public partial class MainPage: ContentPage
 {
     public MainPage(VwModelHome vm)

@@ -8,6 +8,12 @@ namespace quaviza {
     public partial class MainPage : global::Microsoft.Maui.Controls.ContentPage, global::System.ComponentModel.INotifyPropertyChanged {
         
         private sealed partial class Placeholder {
+            private readonly MainPage root;
+
+            internal Placeholder(MainPage root) {
+                this.root = root;
+            }
+
             internal object LoadDataTemplate() {
                 SwipeView swipe = new SwipeView();
                 swipe.SwipeStarted += root.SwipeView_SwipeStarted;

@@ -5,7 +5,6 @@ using quaviza.Services;
 using quaviza.Controls;
 using System.Collections.ObjectModel;
 using Plugin.StoreReview;
-using CommunityToolkit.Maui.Storage;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
@@ -42,6 +41,7 @@ namespace quaviza
         public MainPage()
         {
             InitializeComponent();
+            CollectionView_SongList.ItemTemplate = new DataTemplate(new Placeholder(this).LoadDataTemplate);
             _database = new Database();
             _storeReviewService = new StoreReviewService();
             Hymns = new ObservableCollection<Hymn>();

@@ -1,10 +1,6 @@
 using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
-using quaviZa.Classes;
-using quaviZa.Popups;
 using quaviza.Classes;
-using quaviza.Controller;
 using Microsoft.Maui.Controls.Shapes;
 using Plugin.Maui.Audio;
 using SkiaSharp;

@@ -1,6 +1,5 @@
 using quaviza;
 using quaviza.Platforms.Android;
-using quaviza.Source.Data;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
@@ -214,5 +213,22 @@ public partial class ReadHymn : ContentPage
         // button helpers expect the RoundFrameButton and RoundButton styles to be in those
         // resources.
         return new Frame { Style = (Style)Application.Current.Resources["RoundFrameButton"], Content = new Button { Style = (Style)Application.Current.Resources["RoundButton"], ImageSource = new FontImageSource { FontFamily = fontFamily, Glyph = glyph, Color = (Color)Application.Current.Resources["Primary"], Size = 18 }, Command = new Command(() => onClick(this, EventArgs.Empty)) } };
+    }
+
+    /// <summary>
+    /// Draws one skeleton block in the base shimmer colour, with the highlight band over it.
+    /// </summary>
+    private void DrawSkeletonElement(SKCanvas canvas, SKRect rect, float cornerRadius)
+    {
+        using var basePaint = new SKPaint { Color = GetThemedColorFromResource("ShimmerBaseColorLight", "ShimmerBaseColorDark"), IsAntialias = true };
+        canvas.DrawRoundRect(rect, cornerRadius, cornerRadius, basePaint);
+        SKColor highlight = GetThemedColorFromResource("WhiteColor", "ShimmerLineColorDark").WithAlpha(180);
+        using var shimmerPaint = new SKPaint
+        {
+            Shader = SKShader.CreateLinearGradient(new SKPoint(shimmerOffset, 0), new SKPoint(shimmerOffset + 300, 0),
+                new[] { SKColors.Transparent, highlight, SKColors.Transparent }, null, SKShaderTileMode.Clamp),
+            IsAntialias = true
+        };
+        canvas.DrawRoundRect(rect, cornerRadius, cornerRadius, shimmerPaint);
     }
 }

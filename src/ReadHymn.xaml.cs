@@ -14,7 +14,6 @@ using quaviza.ViewModels;
 using SkiaSharp.Views.Maui.Controls;
 using ISKCanvas = SkiaSharp.SKCanvas;
 using ISKPaint = SkiaSharp.SKPaint;
-using quaviza.Pages;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Graphics;
@@ -368,7 +367,7 @@ public partial class ReadHymn : ContentPage
     /// </summary>
     private Binding CreateFontBinding(int baseSize)
     {
-        var converter = new FontSizeConverter();
+        var converter = new Converters.FontSizeConverter();
         return new Binding
         {
             Source = FontSizeSlider,

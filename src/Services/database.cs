@@ -23,7 +23,7 @@ public class Database
 
         // Table creation is started but not awaited; the first queries may run before it finishes.
         _ = _database.CreateTableAsync<Hymn>(CreateFlags.None);
-        _= _database.CreateTableAsync<Devotion>(CreateFlags.None);
+        _= _database.CreateTableAsync<Devotions>(CreateFlags.None);
     }
      
     public async Task<List<Hymn>> GetAllHymnsAsync()

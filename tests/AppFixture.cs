@@ -1,0 +1,31 @@
+using Microsoft.Maui.StandIn;
+using quaviza;
+using quaviza.Services;
+using SQLite;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace quaviza.Tests;
+
+/// <summary>
+/// Starts the app once per test class on the stand-in host, as the example does, with a fresh
+/// data folder (so a fresh database) and empty preferences.
+/// </summary>
+public class AppFixture
+{
+    public AppFixture()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("quaviza").FullName);
+        StandInHost.Device.Clear();
+        StandInHost.Start(MauiProgram.CreateMauiApp);
+        StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
+    }
+
+    public static MainPage Home => (MainPage)StandInHost.Run(() => Shell.Current.Navigation.NavigationStack[0] ?? Shell.Current.CurrentPage);
+
+    public static T Query<T>(string sql, params object[] args)
+    {
+        using var db = new SQLiteConnection(Database.DbPath);
+        return db.ExecuteScalar<T>(sql, args);
+    }
+}
