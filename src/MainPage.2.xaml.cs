@@ -390,6 +390,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     {
         // Runs on every change, so unticking the box also stores "hide".
         Preferences.Set("WalkThru", "hide");
+        walkthrough.IsVisible = false;
     }
 
     private async void About_Tapped(object sender, EventArgs e)

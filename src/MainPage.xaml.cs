@@ -89,6 +89,7 @@ namespace quaviza
             //This Loads the welcome label based on the current day
             LoadInitialInfo();
             FavCounter(); // fav number indicator
+            walkthrough.IsVisible = Preferences.Get("WalkThru", "") != "hide";
 
             enterButton.InputTransparent = false;
             TranslucentFrame.InputTransparent = false;

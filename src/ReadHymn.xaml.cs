@@ -199,6 +199,7 @@ public partial class ReadHymn : ContentPage
             Microsoft.Maui.Controls.Device.BeginInvokeOnMainThread(() =>
             {
                 CarouselView();
+                ParentGrid.Children.Add(carouselView);
             });
             await Task.Delay(10);
         });
@@ -378,14 +379,9 @@ public partial class ReadHymn : ContentPage
     }
     private void FontSizeSlider_ValueChanged(object sender, ValueChangedEventArgs e)
     {
-        // Each call adds another handler, so more handlers save the value as the slider keeps
-        // moving.
-        FontSizeSlider.ValueChanged += (s, a) =>
-        {
-            double newValue = a.NewValue;
-            FontSizeLabel.Text = $"{a.NewValue:F1}";
-            Preferences.Set("FontSizeSliderValue", newValue);
-        };
+        double newValue = e.NewValue;
+        FontSizeLabel.Text = $"{e.NewValue:F1}";
+        Preferences.Set("FontSizeSliderValue", newValue);
     }
     private void OnCloseButtonClicked(object sender, EventArgs e)
     {

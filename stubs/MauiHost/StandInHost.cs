@@ -4,6 +4,7 @@
 // reads the visible texts of the current page.
 using System.Collections.Concurrent;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
@@ -61,6 +62,8 @@ public static class StandInHost
 
     public static T Run<T>(Func<T> func)
     {
+        if (!main.IsDispatchRequired)
+            return func();
         var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
         main.Dispatch(() =>
         {
@@ -107,16 +110,42 @@ public static class StandInHost
         };
         if (!string.IsNullOrEmpty(text))
             yield return text;
-        foreach (var child in element.GetVisualChildren())
+        var children = Children(element);
+        // A list draws its items from its template: the carousel its current one, a list all of them.
+        if (element is ItemsView { ItemTemplate: DataTemplate template } list)
+            children = children.Concat((list.ItemsSource?.Cast<object>() ?? []).Where((item, i) => list is not CarouselView carousel || i == carousel.Position)
+                .Select(item => { var view = (View)template.CreateContent(); view.BindingContext = item; return (IVisualTreeElement)view; }));
+        foreach (var child in children)
             foreach (var t in Texts(child))
                 yield return t;
+    }
+
+    /// <summary>A page's views, its title bar among them.</summary>
+    static IEnumerable<IVisualTreeElement> Children(IVisualTreeElement element) =>
+        element is Page page && Shell.GetTitleView(page) is View title ? element.GetVisualChildren().Append(title) : element.GetVisualChildren();
+
+    /// <summary>The compatibility renderer made for a view when its page was shown, if one is registered for it.</summary>
+    public static object RendererOf(Element element) => Run(() => renderers.TryGetValue(element, out var renderer) ? renderer : null);
+
+    static readonly ConditionalWeakTable<Element, object> renderers = new();
+
+    static void Render(IVisualTreeElement element)
+    {
+        if (element is Element view && !renderers.TryGetValue(view, out _)
+            && Controls.Compatibility.Hosting.AppHostBuilderExtensions.CreateRenderer(view, Android.App.Application.Context) is { } renderer)
+            renderers.Add(view, renderer);
+        foreach (var child in Children(element))
+            Render(child);
     }
 
     /// <summary>Creates the Shell's first page and sends it Appearing, as the platform does once it is on screen.</summary>
     static void ShowCurrentPage()
     {
         if (Window.Page is Shell shell)
-            ((IShellContentController)shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
+        {
+            Render(((IShellContentController)shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent());
+            shell.Navigated += (_, _) => Render(shell.CurrentPage);
+        }
         typeof(Window).GetMethod("SendWindowAppearing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Window, null);
     }
 
