@@ -80,6 +80,11 @@ namespace CommunityToolkit.Maui.PlatformConfiguration.AndroidSpecific
 {
     public static class NavigationBar
     {
+        // XAML names this type with assembly=CommunityToolkit.Maui; here it lives in the stand-ins' assembly.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void AnswerForTheToolkitAssembly() => AppDomain.CurrentDomain.AssemblyResolve +=
+            (_, args) => new System.Reflection.AssemblyName(args.Name).Name == "CommunityToolkit.Maui" ? typeof(NavigationBar).Assembly : null;
+
         public static readonly BindableProperty ColorProperty = BindableProperty.CreateAttached("Color", typeof(Color), typeof(NavigationBar), Colors.Transparent);
 
         public static Color GetColor(BindableObject element) => (Color)element.GetValue(ColorProperty);
