@@ -21,7 +21,7 @@ public class AppFixture
         StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
     }
 
-    public static MainPage Home => (MainPage)StandInHost.Run(() => Shell.Current.Navigation.NavigationStack[0] ?? Shell.Current.CurrentPage);
+    public static MainPage Home => (MainPage)StandInHost.Run(() => ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).Page);
 
     public static T Query<T>(string sql, params object[] args)
     {

@@ -9,14 +9,6 @@ using Microsoft.Maui.Graphics;
 
 namespace CommunityToolkit.Maui
 {
-    /// <summary>XAML names the toolkit's assembly (assembly=CommunityToolkit.Maui): it is this one here.</summary>
-    static class ToolkitAssembly
-    {
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Init() => AppDomain.CurrentDomain.AssemblyResolve +=
-            (_, e) => new System.Reflection.AssemblyName(e.Name).Name == "CommunityToolkit.Maui" ? typeof(ToolkitAssembly).Assembly : null;
-    }
-
     public static class AppBuilderExtensions
     {
         public static MauiAppBuilder UseMauiCommunityToolkit(this MauiAppBuilder builder) => builder;
