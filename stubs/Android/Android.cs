@@ -146,6 +146,13 @@ namespace Android.App
         {
         }
 
+        // The activity closes; the next start of its type creates a new one.
+        public void Finish()
+        {
+            if (Current == this)
+                Current = null;
+        }
+
         internal static void Start(Intent intent)
         {
             var current = Current;

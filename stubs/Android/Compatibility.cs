@@ -98,6 +98,8 @@ namespace Microsoft.Maui.Controls.Compatibility.Hosting
         // there is none.
         public static IVisualElementRenderer CreateRenderer(Element element, Context context)
         {
+            // As in MAUI, the app's ConfigureMauiHandlers runs when its handlers factory is first asked for.
+            Controls.Application.Current?.Handler?.MauiContext?.Services.GetService(typeof(IMauiHandlersFactory));
             for (var type = element?.GetType(); type != null; type = type.BaseType)
             {
                 Type rendererType;
