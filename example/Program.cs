@@ -5,8 +5,7 @@ using Android.Content;
 using Microsoft.Maui.StandIn;
 using quaviza;
 
-StandInHost.Start(MauiProgram.CreateMauiApp);
-StandInHost.Run(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity))));
+StandInHost.Start(MauiProgram.CreateMauiApp, () => Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity))));
 // The greeting shows once the home page has appeared and its favourites count has been read.
 Thread.Sleep(3500);
 Console.WriteLine(StandInHost.Screen());

@@ -23,8 +23,7 @@ public class AndroidTests : IClassFixture<AppFixture>
     // The launcher icon is tapped after the last MainActivity was closed: a new one is created.
     static MainActivity Launch() => StandInHost.Run(() =>
     {
-        Activity.Current?.Finish();
-        Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity)));
+        AppFixture.LaunchMainActivity();
         return (MainActivity)Activity.Current;
     });
 

@@ -1,4 +1,7 @@
+using Android.App;
+using Android.Content;
 using Microsoft.Maui.StandIn;
+using Application = Android.App.Application;
 using quaviza;
 using quaviza.Services;
 using SQLite;
@@ -17,8 +20,15 @@ public class AppFixture
     {
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("quaviza").FullName);
         StandInHost.Device.Clear();
-        StandInHost.Start(MauiProgram.CreateMauiApp);
+        StandInHost.Start(MauiProgram.CreateMauiApp, LaunchMainActivity);
         StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
+    }
+
+    /// <summary>Android creates a fresh MainActivity for a fresh start of the app.</summary>
+    public static void LaunchMainActivity()
+    {
+        Activity.Current?.Finish();
+        Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity)));
     }
 
     public static MainPage Home => (MainPage)StandInHost.Run(() => ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).Page);

@@ -10,8 +10,6 @@ public class StartTests : IClassFixture<AppFixture>
     [Fact]
     public void FirstStartBuildsTheDatabaseAndSchedulesTheDailyAlarms()
     {
-        StandInHost.Run(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity))));
-
         Assert.Equal(225, AppFixture.Query<int>("SELECT COUNT(*) FROM RRHymnal"));
         StandInHost.WaitFor(() => StandInHost.Screen().Contains("type a number to continue"));
         Assert.Contains("It looks you're new here!", StandInHost.Screen());

@@ -21,8 +21,11 @@ public static class StandInHost
     public static Window Window { get; private set; }
     public static StandInDevice Device { get; } = new();
 
-    /// <summary>Starts the app: the first call also starts the main thread and the device services.</summary>
-    public static void Start(Func<MauiApp> createMauiApp)
+    /// <summary>
+    /// Starts the app: the first call also starts the main thread and the device services. As on
+    /// Android, the launched activity is created once the app exists and before its window shows.
+    /// </summary>
+    public static void Start(Func<MauiApp> createMauiApp, Action launchActivity = null)
     {
         if (main is null)
         {
@@ -42,6 +45,7 @@ public static class StandInHost
             App = (Application)MauiApp.Services.GetRequiredService<IApplication>();
             var context = new MauiContext(MauiApp.Services);
             App.Handler = new ElementHandler(context);
+            launchActivity?.Invoke();
             Window = (Window)((IApplication)App).CreateWindow(new ActivationState(context));
             Window.Handler = new ElementHandler(context);
             ((IWindow)Window).Created();
