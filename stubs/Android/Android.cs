@@ -20,8 +20,8 @@ namespace Android.Content
             [PowerService] = new PowerManager(),
         };
 
-        // The MAUI template's default application id; the project sets none.
-        public string PackageName => "com.companyname.quaviza";
+        // The app's id, as its store listing names it.
+        public string PackageName => "com.quaviza";
 
         public object GetSystemService(string name) => services.GetValueOrDefault(name);
 
