@@ -496,14 +496,16 @@ public partial class ReadHymn : ContentPage
     }
 
     /// <summary>
-    /// Sets the title and like state for the hymn the page opens on, using _index. The same liked
-    /// codes apply as in carouselView_PositionChanged, but this method neither fetches audio nor
-    /// stops playback.
+    /// Sets the number, audio name, title and like state for the hymn the page opens on, using
+    /// _index; at position 0 the carousel raises no PositionChanged to set them. The same liked
+    /// codes apply as in carouselView_PositionChanged, but this method does not stop playback.
     /// </summary>
     private async Task StartUpSong()
     {
         //Normal loading
         var hymn = await _database.GetSingleHymnsAsync(_index.ToString());
+        _newPosition = _index;
+        Audios = hymn.audio;
         marqueeTitle.Text = $"Song no.{_index} - {hymn.title} - {hymn.title2}";
         favorite = Convert.ToInt16(hymn.liked);
 
