@@ -126,7 +126,7 @@ public static class StandInHost
 
     /// <summary>A page's views, its title bar among them.</summary>
     static IEnumerable<IVisualTreeElement> Children(IVisualTreeElement element) =>
-        element is Page page && Shell.GetTitleView(page) is View title ? element.GetVisualChildren().Append(title) : element.GetVisualChildren();
+        element is Page page && Shell.GetTitleView(page) is View title ? element.GetVisualChildren().Append(title).Distinct() : element.GetVisualChildren();
 
     /// <summary>The compatibility renderer made for a view when its page was shown, if one is registered for it.</summary>
     public static object RendererOf(Element element) => Run(() => renderers.TryGetValue(element, out var renderer) ? renderer : null);
