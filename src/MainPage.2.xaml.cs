@@ -450,8 +450,8 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     }
 
     /// <summary>
-    /// lastPanY is set only when the pan starts, so when the pan ends the choice to open or close
-    /// uses that starting offset and not the final drag distance.
+    /// lastPanY follows the drag, so when the pan ends the choice to open or close uses the
+    /// distance dragged.
     /// </summary>
     private async void KeyPadBottomToolbar_PanUpdated(object sender, PanUpdatedEventArgs e)
     {
@@ -465,6 +465,8 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
                 KeyPadBottomToolbar.TranslationY = openY + e.TotalY;
             }
         }
+        if (e.StatusType == GestureStatus.Running)
+            lastPanY = e.TotalY;
 
         if (e.StatusType == GestureStatus.Completed)
         {

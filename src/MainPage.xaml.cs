@@ -110,8 +110,9 @@ namespace quaviza
             //Do not keep the screen on
             DeviceDisplay.KeepScreenOn = false;
 
-            // The paging counter restarts each time the page appears, so the next fetch asks for
-            // page 0 again.
+            // The list and its paging counter restart each time the page appears, so the next
+            // fetch asks for page 0 again.
+            Hymns.Clear();
             currentPage = 0;
             LoadMoreHymnsAsync();
         }
@@ -239,7 +240,9 @@ namespace quaviza
                     await _database.UpdateLikeStatusAsync("2", hymnNumber);
                     await FavCounter();//update the favourite count
                     // Clearing the selection lets the same row be selected again later, because a
-                    // repeat tap on a row that is already selected raises no change.
+                    // repeat tap on a row that is already selected raises no change. isSwiping
+                    // makes the selection handler pass over this change instead of opening a song.
+                    isSwiping = true;
                     CollectionView_SongList.SelectedItem = null;
                 }
             }
@@ -429,7 +432,7 @@ namespace quaviza
                     // Tapping the frame to reopen a song is only allowed once a last song exists
                     // to open.
                     AllowFrameTap = true;
-                    framelbl2.IsVisible = false;
+                    framelbl2.IsVisible = true;
                     framelbl3.IsVisible = true;
                     await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
                     framelbl1.Text = "You last opened song " + lstSong;
