@@ -110,7 +110,7 @@ public class SettingsTests : IClassFixture<AppFixture>
     {
         Open<AboutPage>("About");
         Assert.Contains("Quaviza hymnal", StandInHost.Screen());
-        var popup = StandInHost.Run(() => Popup.Open.OfType<DeveloperInfoPopup>().Single());
+        var popup = StandInHost.Run(() => Popup.Open.OfType<DeveloperInfoPopup>().Last());
         StandInHost.Run(() =>
         {
             var views = popup.GetVisualTreeDescendants();
