@@ -27,12 +27,6 @@ public class AndroidTests : IClassFixture<AppFixture>
         return (MainActivity)Activity.Current;
     });
 
-    static void BackHome()
-    {
-        StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
-        StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
-    }
-
     [Fact]
     public void StartCreatesTheChannelOnceAndSetsNoAlarmsWhenSwitchedOff()
     {
@@ -77,7 +71,7 @@ public class AndroidTests : IClassFixture<AppFixture>
             StandInHost.Run(() => notice.ContentIntent.Send());
             StandInHost.WaitFor(() => StandInHost.CurrentPage is ReadHymn page && page.Number == number.ToString()
                 && StandInHost.Screen().Contains($"Song no.{number} - "));
-            BackHome();
+            AppFixture.BackHome();
         }
     }
 
@@ -110,7 +104,7 @@ public class AndroidTests : IClassFixture<AppFixture>
         var activity = Launch();
         StandInHost.Run(() => Shell.Current.GoToAsync("ReadHymn?number=3"));
         StandInHost.WaitFor(() => StandInHost.CurrentPage is ReadHymn);
-        BackHome();
+        AppFixture.BackHome();
         Assert.Equal(ScreenOrientation.Portrait, activity.RequestedOrientation);
     }
 
@@ -136,6 +130,6 @@ public class AndroidTests : IClassFixture<AppFixture>
         Assert.Equal((20f, TypefaceStyle.Bold, new AColor(255, 0, 0, 255)), (view.TextSize, view.TypefaceStyle, view.TextColor));
         StandInHost.Run(() => label.FontAttributes = FontAttributes.Italic);
         Assert.Equal(TypefaceStyle.Italic, view.TypefaceStyle);
-        BackHome();
+        AppFixture.BackHome();
     }
 }

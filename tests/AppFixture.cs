@@ -31,6 +31,13 @@ public class AppFixture
         Application.Context.StartActivity(new Intent(Application.Context, typeof(MainActivity)));
     }
 
+    /// <summary>The user goes back to the home page.</summary>
+    public static void BackHome()
+    {
+        StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
+        StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
+    }
+
     public static MainPage Home => (MainPage)StandInHost.Run(() => ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).Page);
 
     public static T Query<T>(string sql, params object[] args)

@@ -13,8 +13,7 @@ public class ListsTests : IClassFixture<AppFixture>
     static void OpensReadHymnAt(string number)
     {
         StandInHost.WaitFor(() => StandInHost.CurrentPage is ReadHymn read && read.Number == number);
-        StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
-        StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
+        AppFixture.BackHome();
     }
 
     [Fact]

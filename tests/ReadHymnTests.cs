@@ -20,8 +20,7 @@ public class ReadHymnTests : IClassFixture<AppFixture>
     /// <summary>Opens the hymn from the home page; the page is ready once its keypad is built.</summary>
     static ReadHymn Open(int number, Func<bool> until = null)
     {
-        Run(() => Shell.Current.Navigation.PopToRootAsync(false));
-        WaitFor(() => CurrentPage is MainPage);
+        AppFixture.BackHome();
         Run(() => Shell.Current.GoToAsync($"ReadHymn?number={number}"));
         WaitFor(() => CurrentPage is ReadHymn && (until ?? (() => Find<Grid>("keypad").Children.Count == 12))());
         return (ReadHymn)CurrentPage;

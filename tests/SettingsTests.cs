@@ -123,8 +123,7 @@ public class SettingsTests : IClassFixture<AppFixture>
     /// <summary>Goes back to the home page and taps its button with that text.</summary>
     static T Open<T>(string button) where T : Page
     {
-        StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
-        StandInHost.WaitFor(() => StandInHost.CurrentPage is MainPage);
+        AppFixture.BackHome();
         StandInHost.Tap(StandInHost.Run(() => AppFixture.Home.GetVisualTreeDescendants().OfType<Border>().First(b => b.Content is Label l && l.Text == button)));
         StandInHost.WaitFor(() => StandInHost.CurrentPage is T);
         return (T)StandInHost.CurrentPage;
