@@ -151,7 +151,7 @@ public partial class ReadHymn : ContentPage
         };
         // Added under the content (ZIndex -2) so it shows while the carousel is being built.
         ParentGrid.Children.Add(skiaView);
-        float shimmerOffset = -300;
+        shimmerOffset = -300;
         bool animate = true;
         // Fires about 60 times a second (every 16 ms) and only asks for a redraw; returning false
         // once animate is cleared stops the timer for good.

@@ -45,10 +45,15 @@ public class ReadHymnTests : IClassFixture<AppFixture>
     public void OpensOnTheSkeletonThenTheHymnAndMovingUpdatesTitleHeartAndAudio()
     {
         Open(12, () => Find<Grid>("ParentGrid").Children.OfType<SKCanvasView>().Any(v => v.Snapshot != null));
-        using (var skeleton = SKBitmap.FromImage(Run(() => Find<Grid>("ParentGrid").Children.OfType<SKCanvasView>().First().Snapshot)))
+        var view = Run(() => Find<Grid>("ParentGrid").Children.OfType<SKCanvasView>().First());
+        using (var skeleton = Run(() => SKBitmap.FromImage(view.Snapshot)))
         {
             Assert.NotEqual(0, skeleton.GetPixel(200, 123).Alpha);
             Assert.Equal(0, skeleton.GetPixel(200, 170).Alpha);
+            // The highlight band sweeps: a frame a little later shows it elsewhere.
+            Thread.Sleep(120);
+            using var later = Run(() => SKBitmap.FromImage(view.Snapshot));
+            Assert.NotEqual(skeleton.Bytes, later.Bytes);
         }
         WaitFor(() => Find<Grid>("keypad").Children.Count == 12);
         Assert.Equal((225, 11), Run(() => (Carousel.ItemsSource.Cast<object>().Count(), Carousel.Position)));
@@ -134,18 +139,23 @@ public class ReadHymnTests : IClassFixture<AppFixture>
     [Fact]
     public void NotesDrawerShowsThemeBulletsAndScriptureOrContentNotAvailable()
     {
-        Open(12);
+        Open(2);
+        Drawer("speechButton");
+        WaitFor(() => Text("keyPoints") == "• Placeholder point one for 2\n• point two\n• point three\n");
+        Drawer("speechButton", false);
+        // A hymn without points shows no other hymn's.
+        MoveTo(3);
+        Drawer("speechButton");
+        WaitFor(() => Text("keyPoints") == "Content not available!" && Text("lblBody") == "Content not available!");
+        Assert.Equal("", Text("lblVerse"));
+
+        Drawer("speechButton", false);
+        MoveTo(12);
         Drawer("speechButton");
         WaitFor(() => Text("keyPoints") == "• Placeholder point one for 12\n• point two\n• point three\n");
         Assert.Equal("Placeholder scripture body for song 12.\nSecond line it's here.", Text("lblBody"));
         Assert.Equal("Ref 12:1-2", Text("lblVerse"));
         Assert.Equal("12", Text("keyPoints_Song_numb"));
-
-        Drawer("speechButton", false);
-        MoveTo(5);
-        Drawer("speechButton");
-        WaitFor(() => Text("keyPoints") == "Content not available!" && Text("lblBody") == "Content not available!");
-        Assert.Equal("", Text("lblVerse"));
     }
 
     [Fact]
