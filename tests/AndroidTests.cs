@@ -42,26 +42,36 @@ public class AndroidTests : IClassFixture<AppFixture>
         Assert.True(before.SequenceEqual(Alarms.Alarms, ReferenceEqualityComparer.Instance));
     }
 
+    // The slot's alarm goes off; returns its notification once it is posted and the wake lock is released.
+    static Notification Fire(int code)
+    {
+        var old = Notices.Notifications.GetValueOrDefault(code);
+        var locks = Power.WakeLocks.Count;
+        Alarms.Fire(AlarmOf(code));
+        var wakeLock = Power.WakeLocks[locks];
+        Assert.Equal(WakeLockFlags.Partial, wakeLock.Flags);
+        // Held until the notification is posted, then released.
+        Assert.True(wakeLock.IsHeld || !ReferenceEquals(Notices.Notifications.GetValueOrDefault(code), old));
+        StandInHost.WaitFor(() => !ReferenceEquals(Notices.Notifications.GetValueOrDefault(code), old) && !wakeLock.IsHeld);
+        return Notices.Notifications[code];
+    }
+
     [Fact]
-    public void FiredAlarmPostsAnAllowedHymnWhoseNotificationOpensIt()
+    public void FiredAlarmPostsAnAllowedHymnWhoseNotificationOpensItAndSetsTheNextWhileSwitchedOn()
     {
         Launch();
-        foreach (var (code, title) in new[] { (1000, "Morning Hymn"), (1001, "Evening Hymn") })
+        foreach (var (code, title, hour) in new[] { (1000, "Morning Hymn", 6), (1001, "Evening Hymn", 19) })
         {
             Notification notice = null;
             for (int i = 0; i < 25; i++) // The pick is random: each of several picks is an allowed number.
             {
-                var old = Notices.Notifications.GetValueOrDefault(code);
-                var locks = Power.WakeLocks.Count;
-                AlarmOf(code).Operation.Send();
-                var wakeLock = Power.WakeLocks[locks];
-                Assert.Equal(WakeLockFlags.Partial, wakeLock.Flags);
-                // Held until the notification is posted, then released.
-                Assert.True(wakeLock.IsHeld || !ReferenceEquals(Notices.Notifications.GetValueOrDefault(code), old));
-                StandInHost.WaitFor(() => !ReferenceEquals(Notices.Notifications.GetValueOrDefault(code), old) && !wakeLock.IsHeld);
-                notice = Notices.Notifications[code];
+                notice = Fire(code);
                 Assert.Contains(int.Parse(notice.Text.Split(':')[0]), AllowedNow());
             }
+            // The alarm that went off left the list; the next one is set at the slot's time.
+            var next = DateTimeOffset.FromUnixTimeMilliseconds(AlarmOf(code).TriggerAtMillis).LocalDateTime;
+            Assert.Equal((hour, 0, 0), (next.Hour, next.Minute, next.Second));
+            Assert.InRange(next - DateTime.Now, TimeSpan.Zero, TimeSpan.FromDays(1));
 
             Assert.Equal(title, notice.Title);
             Assert.Equal("hymn_notifications_channel", notice.ChannelId);
@@ -73,6 +83,14 @@ public class AndroidTests : IClassFixture<AppFixture>
                 && StandInHost.Screen().Contains($"Song no.{number} - "));
             AppFixture.BackHome();
         }
+
+        // Switched off, the alarm that goes off sets no next one; the one already set stays.
+        StandInHost.Device.Set("SongNotificationToggled", false);
+        var evening = AlarmOf(1001);
+        Fire(1000);
+        StandInHost.Device.Remove("SongNotificationToggled");
+        Assert.Null(AlarmOf(1000));
+        Assert.Same(evening, AlarmOf(1001));
     }
 
     // 54 to 60 from Friday noon to Saturday noon, otherwise 1 to 224 without the excluded numbers.

@@ -25,33 +25,46 @@ public class ServicesTests : IClassFixture<AppFixture>
             Assert.Equal(opened, Opened());
             Assert.Equal(count, Executions());
 
+            // Online now: a hymn asks for a review when it appears; coming back home opens the listing once.
+            StandInHost.Device.NetworkAccess = NetworkAccess.Internet;
+            StoreReviewService.ResetExecutionCount();
+            BackHomeAfterAHymn(store);
+            Assert.Equal(opened + 1, Opened());
+            Assert.Equal(1, Executions());
+
             // Online, each start asks for a review and falls back to the listing, three starts out of four.
             StoreReviewService.ResetExecutionCount();
-            StandInHost.Device.NetworkAccess = NetworkAccess.Internet;
             asked = store.ReviewRequests;
             for (int i = 0; i < 4; i++)
                 StandInHost.Start(MauiProgram.CreateMauiApp);
             StandInHost.WaitFor(() => store.ReviewRequests >= asked + 4);
-            Assert.Equal(opened + 3, Opened());
+            Assert.Equal(opened + 4, Opened());
             lock (store.OpenedListings)
                 Assert.All(store.OpenedListings.Skip(opened), id => Assert.Equal("com.quaviza", id));
             Assert.Equal(3, Executions());
 
-            // A hymn asks for a review when it appears; after a reset, coming back home opens the listing again.
+            // Offline after an online start: coming back home opens nothing and uses no attempt.
             StoreReviewService.ResetExecutionCount();
-            asked = store.ReviewRequests;
-            StandInHost.Run(() => Shell.Current.GoToAsync("ReadHymn?number=1"));
-            StandInHost.WaitFor(() => store.ReviewRequests > asked);
-            Assert.Equal(opened + 3, Opened());
-            StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
-            StandInHost.WaitFor(() => Opened() == opened + 4);
-            Assert.Equal(1, Executions());
+            StandInHost.Device.NetworkAccess = NetworkAccess.None;
+            BackHomeAfterAHymn(store);
+            Assert.Equal(opened + 4, Opened());
+            Assert.Equal(0, Executions());
         }
         finally
         {
             store.ReviewFailure = null;
             StandInHost.Device.NetworkAccess = NetworkAccess.Internet;
         }
+    }
+
+    // Opens a hymn and comes back home; each page asks for a review as it appears.
+    static void BackHomeAfterAHymn(StoreReviewStandIn store)
+    {
+        int asked = store.ReviewRequests;
+        StandInHost.Run(() => Shell.Current.GoToAsync("ReadHymn?number=1"));
+        StandInHost.WaitFor(() => store.ReviewRequests > asked);
+        StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
+        StandInHost.WaitFor(() => store.ReviewRequests > asked + 1);
     }
 
     [Fact]

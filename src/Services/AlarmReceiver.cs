@@ -32,6 +32,9 @@ namespace quaviza.Services
                     int notificationId = intent.GetIntExtra("notificationId", 0);
 
                     await ShowNotification(context, notificationId);
+                    // The alarm went off and is gone: set the next one, as MainActivity does at start.
+                    if (Preferences.Get("SongNotificationToggled", true))
+                        new NotificationService().ScheduleDailyNotifications();
                 }
                 finally
                 {

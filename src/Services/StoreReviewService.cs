@@ -13,11 +13,7 @@ namespace quaviza.Services
     public class StoreReviewService
     {
         private readonly string _appId = "com.quaviza";
-        /// <summary>
-        /// Read once when the instance is built, not at the moment of the fallback, so a later
-        /// change in connectivity is missed.
-        /// </summary>
-        bool isConnected = Connectivity.Current.NetworkAccess == NetworkAccess.Internet ? true : false;
+        bool isConnected => Connectivity.Current.NetworkAccess == NetworkAccess.Internet ? true : false;
         const string ExecutionCountKey = "ExecutionCount";
         const int ExecutionLimit = 3;
         public void OpenStoreReviewPage()

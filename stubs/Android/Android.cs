@@ -264,6 +264,15 @@ namespace Android.App
             get { lock (alarms) return alarms.ToArray(); }
         }
 
+        // The alarm's time comes: it leaves the list and its PendingIntent is sent, as Android
+        // delivers it.
+        public void Fire(Alarm alarm)
+        {
+            lock (alarms)
+                alarms.Remove(alarm);
+            alarm.Operation.Send();
+        }
+
         public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) =>
             Set(new Alarm(type, triggerAtMillis, operation, false));
 
