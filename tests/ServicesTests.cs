@@ -63,7 +63,7 @@ public class ServicesTests : IClassFixture<AppFixture>
         int asked = store.ReviewRequests;
         StandInHost.Run(() => Shell.Current.GoToAsync("ReadHymn?number=1"));
         StandInHost.WaitFor(() => store.ReviewRequests > asked);
-        StandInHost.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
+        AppFixture.BackHome();
         StandInHost.WaitFor(() => store.ReviewRequests > asked + 1);
     }
 
