@@ -167,6 +167,9 @@ public partial class ReadHymn : ContentPage
         _constNum = Convert.ToUInt16(e.CurrentPosition + 1);
         _newPosition = number.ToString();
         var hymn = await _database.GetSingleHymnsAsync(number.ToString());
+        // A later swipe has moved on while this hymn was read; that swipe's handler fills the page.
+        if (_newPosition != number.ToString())
+            return;
         Audios = hymn.audio;
         marqueeTitle.Text = $"Song no.{_newPosition} - {hymn.title} - {hymn.title2}";
         // liked is read as a two-state code: 1 shows the outline heart and 2 the filled one. Any

@@ -46,7 +46,7 @@ public partial class ReadHymn : ContentPage
 
     private async Task CollapseButtons()
     {
-        List<Task> animations = new List<Task>();
+        List<Task<bool>> animations = new List<Task<bool>>();
        
        
         // The offsets step by 42 per button (42, 84, 126, 168), so each button slides down to its
@@ -69,7 +69,10 @@ public partial class ReadHymn : ContentPage
         // This is not awaited, so the plus button can come back while the four buttons are still
         // folding away.
         ExpandMenuButton();
-        await Task.WhenAll(animations);
+        // An animation reports true when it was cancelled: an expand that started meanwhile has
+        // taken the buttons back, so they stay tappable and expanded.
+        if ((await Task.WhenAll(animations)).Contains(true))
+            return;
 
         // Taps are blocked only after the animations end, so a button that is still fading can be
         // tapped. ExpandButtons clears this before its animations start.
@@ -144,6 +147,7 @@ public partial class ReadHymn : ContentPage
         // Create animation tasks
          Task[] animations = new[]
         {
+            ShareBtn.FadeTo(0, animDuration, Easing.CubicInOut),
             DragableLikeBtn.FadeTo(0, animDuration, Easing.CubicInOut),
             EnglishBtn.FadeTo(0, animDuration, Easing.CubicInOut),
             FontSizeSliderBtn.FadeTo(0, animDuration, Easing.CubicInOut),
@@ -153,8 +157,6 @@ public partial class ReadHymn : ContentPage
         // Run animations and set IsEnabled = false after animation completes
         await Task.WhenAll(animations);
         
-        // ShareBtn is disabled here but is not in the fade list above, so it stays visible while
-        // disabled.
         ShareBtn.IsEnabled = false;
         DragableLikeBtn.IsEnabled = false;
         EnglishBtn.IsEnabled = false;
@@ -214,21 +216,23 @@ public partial class ReadHymn : ContentPage
             // ✅ Play "like" sound only if not already favorite
             try
             {
-                // A new player is created on every like. The previous player2 is replaced without
-                // being disposed.
+                // A new player is created on every like; the previous one is disposed first.
+                player2?.Dispose();
                 player2 = audioManager.CreatePlayer(GetStreamFromFile2("like.wav"));
                 player2.Play();
                 isFavorite = true;
                 PathLikeOutline.IsVisible = false;
                 PathLikeFilled.IsVisible = true;
                 // "2" marks a hymn as liked and "1" as not liked, keyed by the current hymn
-                // number. If creating or playing the sound throws, nothing is stored and the icon
-                // may be left half switched.
+                // number.
                 await UpdateHymnLikeStatus("2", _newPosition);
             }
             catch
             {
-                // Silent fail
+                // Nothing was stored, so the heart shows the hymn as not liked.
+                isFavorite = false;
+                PathLikeOutline.IsVisible = true;
+                PathLikeFilled.IsVisible = false;
             }
            
         }
@@ -384,10 +388,9 @@ public partial class ReadHymn : ContentPage
         await Task.Run(async () =>
         {
             {
-                // The note_number argument is ignored and the current hymn is used. If
-                // GetThemesAsync returns null this throws inside Task.Run, and the caller's await
-                // rethrows it.
-                string notes = (await _database.GetThemesAsync(_newPosition)).notes;
+                // The note_number argument is ignored and the current hymn is used. A hymn with no
+                // themes row or no notes gets the placeholder text below.
+                string notes = (await _database.GetThemesAsync(_newPosition))?.notes ?? "";
                 // Notes are separated by semicolons. Blank pieces are skipped, so ";;" or a
                 // trailing ";" adds no empty bullets.
                 string[] splittedNotes = notes.Split(';');

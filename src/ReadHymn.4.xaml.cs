@@ -173,13 +173,20 @@ public partial class ReadHymn : ContentPage
             try
             {
                 // The resource name is built from the Audios value, so it has to match an embedded
-                // file under the ResAudio folder exactly, including its extension.
+                // file under the ResAudio folder exactly, including its extension. The previous
+                // player is disposed first.
+                player?.Dispose();
                 player = audioManager.CreatePlayer(GetStreamFromFile(Audios));
                 player.Play();
             }
-            catch { }
-            // These lines read the player created in the try block, so they depend on that block
-            // having assigned it.
+            catch
+            {
+                // No player for this hymn: the bar goes back and the no-audio message shows.
+                player = null;
+                MessagingCenter.Send($"{_constNum}", "showNoAudioToast");
+                StopAudio();
+                return;
+            }
             slideSeek.Maximum = player.Duration;
             slideSeek.IsEnabled = player.CanSeek;
 
@@ -210,7 +217,7 @@ public partial class ReadHymn : ContentPage
             );
             isPlaying = false;
 			btnPlay.ImageSource = "play.svg";
-            player.Stop();            
+            player?.Stop();            
         }
     
     private bool UpdatePosition()

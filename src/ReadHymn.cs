@@ -19,7 +19,8 @@ public partial class ReadHymn : ContentPage
     private async Task StartShimmer()
     {
         float shimmerOffset = 0f;
-        var skiaView = new SKCanvasView { IsVisible = false };
+        var skiaView = new SKCanvasView();
+        ParentGrid.Children.Add(skiaView);
         System.Diagnostics.Debug.WriteLine("SKIA START");
         bool animate = true;
 
@@ -38,7 +39,7 @@ public partial class ReadHymn : ContentPage
             // every side with 40 px corners.
             var rect = new SKRect(30, 30, width - 30, height - 30);
 
-            var borderPaint = new SKPaint
+            using var borderPaint = new SKPaint
             {
                 Color = this.GetThemedColorFromResource("ReadInnerBorderLight", "ReadInnerBorderDark"),
                 IsAntialias = true
@@ -47,7 +48,7 @@ public partial class ReadHymn : ContentPage
             var roundedRect = new SKRoundRect(rect, 40);
             canvas.DrawRoundRect(roundedRect, borderPaint);
 
-            var shimmerBasePaint = new SKPaint
+            using var shimmerBasePaint = new SKPaint
             {
                 Color = this.GetThemedColorFromResource("ShimmerBaseColorLight", "ShimmerBaseColorDark"),
                 IsAntialias = true
@@ -61,15 +62,16 @@ public partial class ReadHymn : ContentPage
             // The gradient is 300 px wide and starts at shimmerOffset. Clamp extends the
             // transparent end colours beyond that range, so only the moving band lights up and the
             // rest of each shape shows the base paint.
-            var shimmerPaint = new SKPaint
-            {
-                Shader = SKShader.CreateLinearGradient(
+            using var shimmerShader = SKShader.CreateLinearGradient(
                     new SKPoint(shimmerOffset, 0),
                     new SKPoint(shimmerOffset + 300, 0),
                     new[] { SKColors.Transparent, shimmerHighlightColor, SKColors.Transparent },
                     null,
                     SKShaderTileMode.Clamp
-                ),
+                );
+            using var shimmerPaint = new SKPaint
+            {
+                Shader = shimmerShader,
                 IsAntialias = true
             };
 
@@ -112,7 +114,7 @@ public partial class ReadHymn : ContentPage
             canvas.DrawRoundRect(verse, shimmerPaint);
 
             // 🔹 PARAGRAPH
-            var verseParagraph = CreateRoundRect(leftMargin1, 480, width - rightMargin, 420);
+            var verseParagraph = CreateRoundRect(leftMargin1, 480, width - rightMargin, 520);
             canvas.DrawRoundRect(verseParagraph, shimmerBasePaint);
             canvas.DrawRoundRect(verseParagraph, shimmerPaint);
 
@@ -127,7 +129,7 @@ public partial class ReadHymn : ContentPage
             canvas.DrawRoundRect(verseParagraphBr2, shimmerPaint);
 
             // CHORUS
-            var chorus = CreateRoundRect(leftMargin1, 760, width - rightMargin, 700);
+            var chorus = CreateRoundRect(leftMargin1, 700, width - rightMargin, 760);
             canvas.DrawRoundRect(chorus, shimmerBasePaint);
             canvas.DrawRoundRect(chorus, shimmerPaint);
 
@@ -137,12 +139,12 @@ public partial class ReadHymn : ContentPage
             canvas.DrawRoundRect(chorusParagraph, shimmerPaint);
 
             // 🔹 PARAGRAPH
-            var chorusParagraphBr1 = CreateRoundRect(leftMargin1, 980, width - rightMargin, 820);
+            var chorusParagraphBr1 = CreateRoundRect(leftMargin1, 880, width - rightMargin, 920);
             canvas.DrawRoundRect(chorusParagraphBr1, shimmerBasePaint);
             canvas.DrawRoundRect(chorusParagraphBr1, shimmerPaint);
 
             // 🔹 PARAGRAPH
-            var chorusParagraphBr2 = CreateRoundRect(leftMargin1, 1000, width - rightMargin, 870);
+            var chorusParagraphBr2 = CreateRoundRect(leftMargin1, 940, width - rightMargin, 980);
             canvas.DrawRoundRect(chorusParagraphBr2, shimmerBasePaint);
             canvas.DrawRoundRect(chorusParagraphBr2, shimmerPaint);
 
@@ -155,11 +157,11 @@ public partial class ReadHymn : ContentPage
         // Fires every 100 ms and moves the band 50 px, so it sweeps at about 500 px per second.
         // Once the band is past the right edge by its own 300 px width, it restarts at -300 and
         // slides in again from fully off the left side. The timer keeps running as long as animate
-        // is true.
+        // is true. Both the offset and CanvasSize are canvas pixels.
         Microsoft.Maui.Controls.Device.StartTimer(TimeSpan.FromMilliseconds(100), () =>
         {
             shimmerOffset += 50;
-            if (shimmerOffset > skiaView.Width + 300)
+            if (shimmerOffset > skiaView.CanvasSize.Width + 300)
             {
                 shimmerOffset = -300;
             }
@@ -181,6 +183,9 @@ public partial class ReadHymn : ContentPage
                 ParentGrid.Children.Add(carouselView);
             });
         });
+        // The carousel is in place, so the timer stops and the shimmer leaves the grid.
+        animate = false;
+        RemoveShimmer();
 
         void RemoveShimmer()
         {

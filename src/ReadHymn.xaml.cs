@@ -77,7 +77,6 @@ public partial class ReadHymn : ContentPage
         _database = new();
         audioManager = AudioManager.Current;
         BindingContext = new ReadHymnVM();
-        Microsoft.Maui.Controls.Application.Current.RequestedThemeChanged += OnRequestedThemeChanged;
     }
     /// <summary>
     /// Rebuilds the page so the colors picked from the theme when each item was built are picked
@@ -103,11 +102,15 @@ public partial class ReadHymn : ContentPage
     protected override async void OnNavigatedTo(NavigatedToEventArgs args)
     {
         base.OnNavigatedTo(args);
-        ShowSkeletonLoader();
+        // Built once: coming back to this page from one above it keeps its carousel and keypad.
+        if (carouselView == null)
+            ShowSkeletonLoader();
     }
     protected override async void OnAppearing()
     {
         base.OnAppearing();
+        // Attached each time the page shows, since leaving it detaches the handler.
+        Microsoft.Maui.Controls.Application.Current.RequestedThemeChanged += OnRequestedThemeChanged;
         await Task.Delay(10);
         await AnimateAudioPlayer();
         DeviceDisplay.KeepScreenOn = true;
@@ -186,11 +189,6 @@ public partial class ReadHymn : ContentPage
             DrawSkeletonElement(canvas, new SKRect(20, w * 0.684f, h - 60, w * 0.79f), w * 0.025f);
             DrawSkeletonElement(canvas, new SKRect(20, w * 1, h - 60, w * 1.08f), w * 0.025f);
             DrawSkeletonElement(canvas, new SKRect(20, w * 1.29f, h - 60, w * 1.37f), w * 0.025f);
-            // The paint handler also advances the offset, so each frame moves it twice when the
-            // timer and the paint both run.
-            shimmerOffset += 9f;
-            if (shimmerOffset > 3500)
-                shimmerOffset = -1000;
         };
         // Keeps the placeholder on screen for at least 400 ms before the carousel is built.
         await Task.Delay(400);

@@ -67,6 +67,15 @@ public class ReadHymnTests : IClassFixture<AppFixture>
         Assert.Equal("Song no.1 - Quiet Lantern - Amber Finch", Title);
         Assert.False(Liked);
         WaitFor(() => !Players.Last().IsPlaying, 1000);
+
+        // Back from a hymn opened above it, the page keeps its one carousel and keypad.
+        var page = CurrentPage;
+        Run(() => Shell.Current.GoToAsync("ReadHymn?number=5"));
+        WaitFor(() => CurrentPage != page && Find<Grid>("keypad").Children.Count == 12);
+        Run(() => Shell.Current.Navigation.PopAsync(false));
+        WaitFor(() => CurrentPage == page);
+        Thread.Sleep(600);
+        Assert.Equal((0, 12), Run(() => (Carousel.Position, Find<Grid>("keypad").Children.Count)));
     }
 
     [Fact]
@@ -175,6 +184,11 @@ public class ReadHymnTests : IClassFixture<AppFixture>
             return (labels[0].FontSize, labels.Last().FormattedText.Spans[1].FontSize);
         });
         Assert.Equal((30, 25.5), sizes);
+        // A dotted multiplier reads the same where the comma is the decimal separator.
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new("de-DE");
+        try { Assert.Equal(14.4, (double)new Converters.FontSizeConverter().Convert(18.0, typeof(double), "0.8", culture), 6); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 
         var left = DateTime.Now;
         Open(40);
@@ -203,6 +217,13 @@ public class ReadHymnTests : IClassFixture<AppFixture>
         Run(() => Find<Button>("btnPlay").SendClicked());
         WaitFor(() => Toast.Shown.Count > toasts && Toast.Shown.Last() == "Song 3 has no audio yet");
         Assert.Same(player, Players.Last());
+
+        // An audio name with no file behind it gets the same message, and the player bar goes back.
+        AppFixture.Query<int>("UPDATE RRHymnal SET audio = 'h4.wav' WHERE hymn_numb = '4'");
+        MoveTo(4);
+        Run(() => Find<Button>("btnPlay").SendClicked());
+        WaitFor(() => Toast.Shown.Count > toasts + 1 && Toast.Shown.Last() == "Song 4 has no audio yet"
+            && Find<Button>("btnPlay").ImageSource is FileImageSource { File: "play.svg" });
     }
 
     [Fact]
@@ -215,6 +236,14 @@ public class ReadHymnTests : IClassFixture<AppFixture>
         WaitFor(() => share.Opacity == 0 && share.InputTransparent && Find<Border>("PlusBtn").Opacity == 1);
         Touch("PlusBtn");
         WaitFor(() => share.Opacity == 1 && !share.InputTransparent);
+
+        // Scrolling back up while the menu folds away leaves it open and tappable.
+        var verses = Run(() => (IScrollViewController)Carousel.ItemTemplate.CreateContent());
+        Run(() => verses.SetScrolledPosition(0, 50));
+        WaitFor(() => share.Opacity < 1);
+        Run(() => verses.SetScrolledPosition(0, 0));
+        WaitFor(() => share.Opacity == 1);
+        Assert.False(share.InputTransparent);
 
         var like = Find<Border>("DragableLikeBtn");
         WaitFor(() => like.TranslationY == 0);

@@ -16,9 +16,8 @@ namespace quaviza.Converters
             {
                 // Adjust the font size if needed, e.g., reduce by a factor
                 var factor = parameter as string;
-                // Parsing uses the current culture, so "0.8" may fail where the comma is the
-                // decimal separator.
-                if (factor != null && double.TryParse(factor, out var factorValue))
+                // The parameter is written with a dot, so it is read the same in every culture.
+                if (factor != null && double.TryParse(factor, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var factorValue))
                 {
                     return fontSize * factorValue;
                 }

@@ -430,4 +430,3 @@ INSERT INTO themes(number,notes) VALUES
 ('2','Placeholder point one for 2; point two;; point three;'),
 ('12','Placeholder point one for 12; point two;; point three;'),
 ('5',' ; ;');
-INSERT OR IGNORE INTO themes(number,notes) WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i+1 FROM n WHERE i<225) SELECT i,'' FROM n;

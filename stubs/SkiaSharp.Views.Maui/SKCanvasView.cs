@@ -27,10 +27,14 @@ namespace SkiaSharp.Views.Maui.Controls
         /// <summary>The last frame painted.</summary>
         public SKImage Snapshot { get; private set; }
 
+        /// <summary>The size in pixels of the last frame painted.</summary>
+        public SKSize CanvasSize { get; private set; }
+
         public void InvalidateSurface()
         {
             // An unlaid view (no size yet) paints on a phone-sized canvas.
             var info = new SKImageInfo(Width > 0 ? (int)Width : 411, Height > 0 ? (int)Height : 914);
+            CanvasSize = info.Size;
             using var surface = SKSurface.Create(info);
             PaintSurface?.Invoke(this, new SKPaintSurfaceEventArgs(surface, info));
             Snapshot?.Dispose();
