@@ -133,7 +133,8 @@ public class AndroidTests : IClassFixture<AppFixture>
         StandInHost.WaitFor(() => StandInHost.CurrentPage is ReadHymn);
         var label = StandInHost.Run(() => ((Grid)Shell.GetTitleView(StandInHost.CurrentPage)).Children.OfType<MarqueeLabel>().Single());
         StandInHost.WaitFor(() => StandInHost.RendererOf(label) != null);
-        var view = ((MarqueeLabelRenderer)StandInHost.RendererOf(label)).Control;
+        var renderer = (MarqueeLabelRenderer)StandInHost.RendererOf(label);
+        var view = renderer.Control;
 
         Assert.True(view.IsSingleLine && view.IsHorizontallyScrollable && view.Selected);
         Assert.Equal(TextUtils.TruncateAt.Marquee, view.Ellipsize);
@@ -148,6 +149,16 @@ public class AndroidTests : IClassFixture<AppFixture>
         Assert.Equal((20f, TypefaceStyle.Bold, new AColor(255, 0, 0, 255)), (view.TextSize, view.TypefaceStyle, view.TextColor));
         StandInHost.Run(() => label.FontAttributes = FontAttributes.Italic);
         Assert.Equal(TypefaceStyle.Italic, view.TypefaceStyle);
+
+        // A cleared colour leaves the shown one; a label with none set gets the view's default;
+        // a detached label leaves the view in place.
+        StandInHost.Run(() => label.TextColor = null);
+        Assert.Equal(new AColor(255, 0, 0, 255), view.TextColor);
+        StandInHost.Run(() => renderer.SetElement(new MarqueeLabel { Text = "Song no.1" }));
+        view = renderer.Control;
+        Assert.Equal(("Song no.1", new AColor(0, 0, 0, 255)), (view.Text, view.TextColor));
+        StandInHost.Run(() => renderer.SetElement(null));
+        Assert.Same(view, renderer.Control);
         AppFixture.BackHome();
     }
 }

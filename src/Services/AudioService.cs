@@ -44,9 +44,13 @@ namespace quaviza.Services
             if (resourceStream != null)
             {
                 var audioManager = AudioManager.Current;
-                // Stops the previous player before replacing it; its PlaybackEnded handler is not
-                // removed.
+                // Stops, detaches and releases the previous player before replacing it.
                 _audioPlayer?.Stop();
+                if (_audioPlayer != null)
+                {
+                    _audioPlayer.PlaybackEnded -= OnPlaybackEnded;
+                    _audioPlayer.Dispose();
+                }
                 _audioPlayer = audioManager.CreatePlayer(resourceStream);
                 _audioPlayer.PlaybackEnded += OnPlaybackEnded;
             }

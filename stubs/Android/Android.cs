@@ -474,6 +474,7 @@ namespace Android.Graphics
         Normal = 0,
         Bold = 1,
         Italic = 2,
+        BoldItalic = 3,
     }
 }
 

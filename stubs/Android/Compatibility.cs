@@ -64,11 +64,9 @@ namespace Microsoft.Maui.Controls.Compatibility.Platform.Android
 
     public static class ColorExtensions
     {
-        // A label without a colour set has a null TextColor; it gets the TextView's default black.
+        // Like MAUI's, a null colour (a label without one set) throws NullReferenceException.
         public static AColor ToAndroid(this MColor color)
         {
-            if (color == null)
-                return new AColor(0, 0, 0, 255);
             color.ToRgba(out byte r, out byte g, out byte b, out byte a);
             return new AColor(r, g, b, a);
         }

@@ -23,8 +23,8 @@ namespace quaviza.Platforms.Android
         {
             base.OnElementChanged(e);
 
-            // Control is null when the element is detached, so nothing is built then.
-            if (Control != null)
+            // NewElement is null when the element is detached, so nothing is built then.
+            if (Control != null && e.NewElement != null)
             {
                 // Create a new TextView with marquee properties
                 var textView = new TextView(base.Context)
@@ -42,10 +42,10 @@ namespace quaviza.Platforms.Android
                 // Ensure other properties are kept
                 textView.Text = e.NewElement.Text;
                 // The replacement view starts with default styling, so colour, size and font style
-                // are copied over from the element.
-                textView.SetTextColor(Element.TextColor.ToAndroid());
+                // are copied over from the element; a label without a colour keeps the view's default.
+                if (Element.TextColor != null)
+                    textView.SetTextColor(Element.TextColor.ToAndroid());
                 textView.TextSize = (float)this.Element.FontSize;
-                // Bold plus italic together falls to the default branch and renders as normal.
                 switch (Element.FontAttributes)
                 {
                     case FontAttributes.None:
@@ -56,6 +56,9 @@ namespace quaviza.Platforms.Android
                         break;
                     case FontAttributes.Italic:
                         textView.SetTypeface(null, TypefaceStyle.Italic);
+                        break;
+                    case FontAttributes.Bold | FontAttributes.Italic:
+                        textView.SetTypeface(null, TypefaceStyle.BoldItalic);
                         break;
                     default:
                         textView.SetTypeface(null, TypefaceStyle.Normal);
@@ -80,8 +83,9 @@ namespace quaviza.Platforms.Android
             }
             else if (e.PropertyName == Microsoft.Maui.Controls.Label.TextColorProperty.PropertyName)
             {
-                // Update text color
-                Control.SetTextColor(Element.TextColor.ToAndroid());
+                // Update text color; with none set the view keeps the one it shows
+                if (Element.TextColor != null)
+                    Control.SetTextColor(Element.TextColor.ToAndroid());
             }
             else if (e.PropertyName == Microsoft.Maui.Controls.Label.FontAttributesProperty.PropertyName || e.PropertyName == Microsoft.Maui.Controls.Label.FontSizeProperty.PropertyName)
             {
@@ -96,6 +100,9 @@ namespace quaviza.Platforms.Android
                         break;
                     case FontAttributes.Italic:
                         Control.SetTypeface(null, TypefaceStyle.Italic);
+                        break;
+                    case FontAttributes.Bold | FontAttributes.Italic:
+                        Control.SetTypeface(null, TypefaceStyle.BoldItalic);
                         break;
                     default:
                         Control.SetTypeface(null, TypefaceStyle.Normal);
