@@ -70,6 +70,10 @@ namespace quaviza
         private async void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
             var categorizedHymns = await _database.GetCategorizedHymnsAsync(Category);
+            // A lookup for text the box no longer holds is dropped, so a slower earlier one can't
+            // overwrite the newer results.
+            if (e.NewTextValue != searchBar.Text)
+                return;
 
             hymnal_listview.ItemsSource = categorizedHymns;
 
@@ -80,6 +84,8 @@ namespace quaviza
             else
             {
                 var results = await _database.SearchInCategorizedHymnsAsync(e.NewTextValue, Category);
+                if (e.NewTextValue != searchBar.Text)
+                    return;
 
                 hymnal_listview.ItemsSource = results;
             }

@@ -29,6 +29,10 @@ public partial class FavoritesPage : ContentPage
     private async void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
     {
         var items = await _database.GetFavoriteHymnsAsync();
+        // A lookup for text the box no longer holds is dropped, so a slower earlier one can't
+        // overwrite the newer results.
+        if (e.NewTextValue != searchBar.Text)
+            return;
         hymnal_listview.ItemsSource = items;
 
         if (String.IsNullOrEmpty(e.NewTextValue))
@@ -37,6 +41,8 @@ public partial class FavoritesPage : ContentPage
         { 
             // The search text is passed as both arguments.
             var arr = await _database.SearchLikedHymnsAsync(e.NewTextValue, e.NewTextValue);
+            if (e.NewTextValue != searchBar.Text)
+                return;
             hymnal_listview.ItemsSource = arr;
         }
     }
@@ -49,6 +55,9 @@ public partial class FavoritesPage : ContentPage
     }
     private async void hymnal_listview_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
+        // Clearing the selection also raises this event, with no hymn to open.
+        if (e.CurrentSelection.Count == 0)
+            return;
         // Input is blocked while navigating so a second tap cannot start another navigation;
         // OnAppearing turns it back on when the page is shown again.
         hymnal_listview.InputTransparent = true;

@@ -249,6 +249,9 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
             else
             if (Convert.ToInt16(screen.Text) > 0 && Convert.ToInt16(screen.Text) < 226)
             {
+                // The lookup of an earlier number that ends last leaves the labels to the newer one.
+                if (songs.hymn_numb != screen.Text)
+                    return;
                 framelbl1.Text = songs.title2;
                 framelbl2.Text = songs.title;
                 framelbl3.Text = songs.key;
@@ -312,6 +315,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     {
         PageFader.IsVisible = true;
         DevtionPopup.IsVisible = true;
+        btnSave.IsVisible = true;
         Random rnd = new Random();
         int DevNo = rnd.Next(125);
         // Set before the early return, so a draw of 0 still stores "0" as the current id.
@@ -355,7 +359,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
 
             if (total == 0)
             {
-                lblFavorites.Text = $"0";
+                Device.BeginInvokeOnMainThread(() => lblFavorites.Text = $"0");
                 return;
             }
 
@@ -388,8 +392,8 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     }
     private void CheckBox_CheckedChanged(System.Object sender, Microsoft.Maui.Controls.CheckedChangedEventArgs e)
     {
-        // Runs on every change, so unticking the box also stores "hide".
-        Preferences.Set("WalkThru", "hide");
+        // Ticking stores "hide"; unticking clears it, so the walkthrough shows again.
+        Preferences.Set("WalkThru", e.Value ? "hide" : "");
         walkthrough.IsVisible = false;
     }
 

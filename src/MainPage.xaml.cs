@@ -121,7 +121,9 @@ namespace quaviza
         {
             // The devotion prompt shows only when the "RmbrDevotion" preference is on (it defaults
             // to false) and the stored devotion title differs from today's day name, for example
-            // "Monday". Otherwise the normal greeting runs.
+            // "Monday". Otherwise the normal greeting runs. The day is read afresh, as the app may
+            // resume on a later day than the page was made.
+            _today = DateTime.Now;
             var devotion = await _database.CheckDayAsync("125");
             var lv = Preferences.Get("RmbrDevotion", false);
             if (lv == true && devotion.title.ToString() != _today.DayOfWeek.ToString())
@@ -256,8 +258,8 @@ namespace quaviza
 
         private async void CollectionView_SongList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // This ensures that when you are swiping, the row does not get clicked.
-            if (isSwiping)
+            // This ensures that when you are swiping, or the selection is cleared, no song opens.
+            if (isSwiping || e.CurrentSelection.Count == 0)
             {
                 CollectionView_SongList.SelectedItem = null;
                 return;
@@ -375,8 +377,6 @@ namespace quaviza
                         framelbl1.Text = "God is able!";
                         break;
                 }
-
-                framelbl1.Text = "All is possible with God!";
             }
             else if (_today.DayOfWeek == DayOfWeek.Monday)
             {

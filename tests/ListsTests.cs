@@ -83,7 +83,13 @@ public class ListsTests : IClassFixture<AppFixture>
         Assert.Equal("1", AppFixture.Query<string>("SELECT liked FROM RRHymnal WHERE hymn_numb = '12'"));
 
         StandInHost.Run(() => list.SelectedItem = list.ItemsSource.Cast<Hymn>().Single(h => h.hymn_numb == "40"));
-        OpensReadHymnAt("40");
+        StandInHost.WaitFor(() => StandInHost.CurrentPage is ReadHymn { Number: "40" });
+        StandInHost.Run(() => Shell.Current.Navigation.PopAsync(false));
+        StandInHost.WaitFor(() => StandInHost.CurrentPage is FavoritesPage && !list.InputTransparent);
+        // A cleared selection opens nothing and leaves the list taking taps.
+        StandInHost.Run(() => list.SelectedItem = null);
+        Assert.False(StandInHost.Run(() => list.InputTransparent));
+        AppFixture.BackHome();
     }
 
     [Fact]

@@ -130,6 +130,8 @@ public class MainPageTests : IClassFixture<AppFixture>
         Opened("15");
         Drawer(false);
 
+        // A selection cleared while not swiping opens no song, so the drawer then opened stays open.
+        StandInHost.Run(() => list.SelectedItem = null);
         Pan(-80);
         Drawer(true);
         var favourites = AppFixture.Query<int>("SELECT COUNT(*) FROM RRHymnal WHERE liked = '2'");
@@ -152,7 +154,7 @@ public class MainPageTests : IClassFixture<AppFixture>
         Drawer(true);
         StandInHost.Tap(Find<View>("Backdrop"));
         Drawer(false);
-        // The favourite's cleared selection opened no song.
+        // No cleared selection opened a song.
         Assert.Equal("You last opened song 15", Text("framelbl1"));
     }
 
@@ -161,6 +163,7 @@ public class MainPageTests : IClassFixture<AppFixture>
     {
         var frame = Find<View>("TranslucentFrame");
         var popup = Find<View>("DevtionPopup");
+        var close = StandInHost.Run(() => popup.GetVisualTreeDescendants().OfType<Button>().Single(b => b.Text == "Close"));
         void Swipe()
         {
             AppFixture.Query<int>("UPDATE devotions SET title = 'None' WHERE devotion_id = '125'");
@@ -185,10 +188,15 @@ public class MainPageTests : IClassFixture<AppFixture>
             Press("btnSave");
             StandInHost.WaitFor(() => !popup.IsVisible && AppFixture.Query<string>("SELECT favorite FROM devotions WHERE title = ?", title) == "1");
         }
+        else
+        {
+            StandInHost.Run(() => close.SendClicked());
+            StandInHost.WaitFor(() => !popup.IsVisible && !Find<View>("PageFader").IsVisible);
+        }
 
         Swipe();
         StandInHost.WaitFor(() => popup.IsVisible);
-        StandInHost.Run(() => popup.GetVisualTreeDescendants().OfType<Button>().Single(b => b.Text == "Close").SendClicked());
+        StandInHost.Run(() => close.SendClicked());
         StandInHost.WaitFor(() => !popup.IsVisible && !Find<View>("PageFader").IsVisible
             && AppFixture.Query<string>("SELECT title FROM devotions WHERE devotion_id = '125'") == $"{DateTime.Now.DayOfWeek}");
         Preferences.Remove("RmbrDevotion");

@@ -24,6 +24,9 @@ public class SearchHandlerVM : SearchHandler
         var allHymns = await _database.GetHymnListAsync();
 
         var searchResults = await _database.GetSearchHymnsAsync(newValue,newValue);
+        // Results for a query the box no longer holds are dropped, so they can't overwrite newer ones.
+        if (newValue != Query)
+            return;
 
         ItemsSource = string.IsNullOrWhiteSpace(newValue) ? allHymns : searchResults;
     }
