@@ -5,12 +5,12 @@ using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 namespace quaviza {
-    public partial class MainPage : global::Microsoft.Maui.Controls.ContentPage, global::System.ComponentModel.INotifyPropertyChanged {
+    public partial class MainPage : ContentPage, System.ComponentModel.INotifyPropertyChanged {
         
-        private sealed partial class Placeholder {
+        private sealed partial class SongListTemplate {
             private readonly MainPage root;
 
-            internal Placeholder(MainPage root) {
+            internal SongListTemplate(MainPage root) {
                 this.root = root;
             }
 
@@ -52,26 +52,26 @@ namespace quaviza {
                 layout.SetBinding(VisualElement.BackgroundColorProperty, ThemeBinding("WhiteColor", "DrawerDark", layout, VisualElement.BackgroundColorProperty));
                 layout.Padding = new Thickness(20.0, 10.0);
 
-                Label quid = new Label();
-                quid.VerticalTextAlignment = TextAlignment.Center;
+                Label numberAndTitle = new Label();
+                numberAndTitle.VerticalTextAlignment = TextAlignment.Center;
                 // Long titles end in an ellipsis instead of wrapping.
-                quid.LineBreakMode = LineBreakMode.TailTruncation;
+                numberAndTitle.LineBreakMode = LineBreakMode.TailTruncation;
 
                 FormattedString formatted = new FormattedString();
-                Span span0 = new Span();
-                span0.SetBinding(Span.TextProperty, new Binding("hymn_numb"));
-                span0.FontSize = 16.0;
-                formatted.Spans.Add(span0);
+                Span numberSpan = new Span();
+                numberSpan.SetBinding(Span.TextProperty, new Binding("hymn_numb"));
+                numberSpan.FontSize = 16.0;
+                formatted.Spans.Add(numberSpan);
                 // Joins number and title, for example "12. " before the title.
-                Span span1 = new Span { Text = ". " };
-                formatted.Spans.Add(span1);
-                Span span2 = new Span();
-                span2.SetBinding(Span.TextProperty, new Binding("title"));
-                span2.FontSize = 16.0;
-                formatted.Spans.Add(span2);
-                quid.FormattedText = formatted;
+                Span separatorSpan = new Span { Text = ". " };
+                formatted.Spans.Add(separatorSpan);
+                Span titleSpan = new Span();
+                titleSpan.SetBinding(Span.TextProperty, new Binding("title"));
+                titleSpan.FontSize = 16.0;
+                formatted.Spans.Add(titleSpan);
+                numberAndTitle.FormattedText = formatted;
 
-                layout.Children.Add(quid);
+                layout.Children.Add(numberAndTitle);
                 swipe.Content = layout;
                 return swipe;
             }

@@ -41,7 +41,7 @@ namespace quaviza
         public MainPage()
         {
             InitializeComponent();
-            CollectionView_SongList.ItemTemplate = new DataTemplate(new Placeholder(this).LoadDataTemplate);
+            CollectionView_SongList.ItemTemplate = new DataTemplate(new SongListTemplate(this).LoadDataTemplate);
             _database = new Database();
             _storeReviewService = new StoreReviewService();
             Hymns = new ObservableCollection<Hymn>();
