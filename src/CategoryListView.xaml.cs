@@ -97,7 +97,6 @@ namespace quaviza
 
             Routing.RegisterRoute("ReadHymn", typeof(ReadHymn));
             await Task.Delay(500);
-            var currentState = (Application.Current.MainPage as Shell).CurrentState;
 
             await Shell.Current.GoToAsync($"{nameof(ReadHymn)}?" + $"number=" + hymnDetails.hymn_numb);
         }
@@ -124,7 +123,6 @@ namespace quaviza
             Routing.RegisterRoute("ReadHymn", typeof(ReadHymn));
             await Task.Delay(10);
 
-            var currentState = (Application.Current.MainPage as Shell).CurrentState;
             // hymn_numb is a string; it is trimmed and parsed, so " 12" becomes number=12, and a
             // non-numeric value throws a FormatException inside this async void handler.
             await Shell.Current.GoToAsync($"{nameof(ReadHymn)}?number={Convert.ToInt32(hymn_value.Trim())}");

@@ -49,7 +49,7 @@ public partial class FavoritesPage : ContentPage
     private async void SwipeFavourite_Clicked(object sender, EventArgs e)
     {
         string atr = (sender as Button).CommandParameter.ToString();
-        int edit = await _database.UpdateLikeStatusAsync("1", atr);
+        await _database.UpdateLikeStatusAsync("1", atr);
         // OnAppearing is called directly to reload the list after the removal.
         OnAppearing();
     }

@@ -57,8 +57,6 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     /// </summary>
     private async void enterButton_Clicked(object sender, EventArgs e)
     {
-        string screenText = screen.Text;
-
         if (Convert.ToInt32(screen.Text) > 225 || Convert.ToInt64(screen.Text) < 1)
         {
             // count is never reset by a valid entry, so the warning level builds up across the
@@ -201,8 +199,6 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
             enterButton.InputTransparent = true;
             await Task.Delay(10);
 
-            var shell = Application.Current.MainPage as Shell;
-            var shellState = shell.CurrentState;
             await Shell.Current.GoToAsync("ReadHymn?number=" + screen.Text);
 
             enterButton.InputTransparent = false;
@@ -230,11 +226,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
         Task.Run(async () =>
         {
             var hymn = await _database.GetSingleHymnsAsync(screen.Text);
-            var songs = hymn;
             await detailScreen.TranslateTo(0, -90, 150, Easing.SpringOut);
-            string ttle = songs.title;
-            string title = songs.title2;
-            string key = songs.key;
             Device.BeginInvokeOnMainThread(async () =>
             {
                 // Rechecks the range here because screen.Text may have changed while the lookup
@@ -250,11 +242,11 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
             if (Convert.ToInt16(screen.Text) > 0 && Convert.ToInt16(screen.Text) < 226)
             {
                 // The lookup of an earlier number that ends last leaves the labels to the newer one.
-                if (songs.hymn_numb != screen.Text)
+                if (hymn.hymn_numb != screen.Text)
                     return;
-                framelbl1.Text = songs.title2;
-                framelbl2.Text = songs.title;
-                framelbl3.Text = songs.key;
+                framelbl1.Text = hymn.title2;
+                framelbl2.Text = hymn.title;
+                framelbl3.Text = hymn.key;
             }
             else
             {
@@ -336,10 +328,9 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
             return;
         }
         var devotion = await _database.GetDevotionAsync(DevNo.ToString());
-        var times = devotion;
-        lblTitle.Text = times.title.TrimEnd();
-        lblBody.Text = times.message.TrimEnd();
-        lblVerse.Text = times.verse.TrimEnd();
+        lblTitle.Text = devotion.title.TrimEnd();
+        lblBody.Text = devotion.message.TrimEnd();
+        lblVerse.Text = devotion.verse.TrimEnd();
     }
 
     /// <summary>
@@ -351,11 +342,10 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
         float i = 0;
         lblFavorites.Text = $"{i}";
         var count = await _database.CountAsyncBookmarks();
-        var hymn = count;
         await Task.Run(() =>
         {
             int j = 0;
-            int total = Convert.ToInt32(hymn);
+            int total = count;
 
             if (total == 0)
             {
@@ -417,7 +407,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
         var dv = await _database.CheckDayAsync("125");
         if (RmbrDevotion == true)
         {
-            if (dv.title.ToString() != _today.DayOfWeek.ToString())
+            if (dv.title != _today.DayOfWeek.ToString())
             {
                 PageFader.IsVisible = true;
                 await PageFader.FadeTo(1.0, 200, Easing.SinInOut);
@@ -435,8 +425,6 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
         {
             await Task.Delay(10);
 
-            var shell = Application.Current.MainPage as Shell;
-            var shellState = shell.CurrentState;
             await Shell.Current.GoToAsync("ReadHymn?number=" + lastSong);
 
             // Left set to true after navigation, so later taps on the frame pass through it.
@@ -538,8 +526,6 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
 
             // The half-second pause keeps "Getting things ready" on screen before navigation.
             await Task.Delay(500);
-            var shell = Application.Current.MainPage as Shell;
-            var shellState = shell.CurrentState;
             await Shell.Current.GoToAsync("ReadHymn?number=" + lastSong);
 
             TranslucentFrame.InputTransparent = true;

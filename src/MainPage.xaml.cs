@@ -126,7 +126,7 @@ namespace quaviza
             _today = DateTime.Now;
             var devotion = await _database.CheckDayAsync("125");
             var lv = Preferences.Get("RmbrDevotion", false);
-            if (lv == true && devotion.title.ToString() != _today.DayOfWeek.ToString())
+            if (lv == true && devotion.title != _today.DayOfWeek.ToString())
             {
                 framelbl1.IsVisible = true;
                 framelbl2.IsVisible = false;

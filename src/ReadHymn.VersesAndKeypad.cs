@@ -164,7 +164,7 @@ public partial class ReadHymn : ContentPage
         // is awaited.
         await FadeAndDisableElements();
         var number = e.CurrentPosition + 1;
-        _constNum = Convert.ToUInt16(e.CurrentPosition + 1);
+        _constNum = number;
         _newPosition = number.ToString();
         var hymn = await _database.GetSingleHymnsAsync(number.ToString());
         // A later swipe has moved on while this hymn was read; that swipe's handler fills the page.
@@ -506,7 +506,7 @@ public partial class ReadHymn : ContentPage
     private async Task StartUpSong()
     {
         //Normal loading
-        var hymn = await _database.GetSingleHymnsAsync(_index.ToString());
+        var hymn = await _database.GetSingleHymnsAsync(_index);
         _newPosition = _index;
         Audios = hymn.audio;
         marqueeTitle.Text = $"Song no.{_index} - {hymn.title} - {hymn.title2}";

@@ -348,7 +348,7 @@ public partial class ReadHymn : ContentPage
                 ReadScrollView.Content = rounderedCorner;
                 // Each item built from the template gets its own handler, tied to its own scroll
                 // view.
-                ReadScrollView.Scrolled +=  (eSender, eString) => ReadScrollView_Scrolled(eSender, eString);
+                ReadScrollView.Scrolled += ReadScrollView_Scrolled;
                 return ReadScrollView;
             })
         };

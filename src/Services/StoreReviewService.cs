@@ -13,7 +13,7 @@ namespace quaviza.Services
     public class StoreReviewService
     {
         private readonly string _appId = "com.quaviza";
-        bool isConnected => Connectivity.Current.NetworkAccess == NetworkAccess.Internet ? true : false;
+        bool isConnected => Connectivity.Current.NetworkAccess == NetworkAccess.Internet;
         const string ExecutionCountKey = "ExecutionCount";
         const int ExecutionLimit = 3;
         public void OpenStoreReviewPage()
