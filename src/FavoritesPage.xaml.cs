@@ -40,16 +40,16 @@ public partial class FavoritesPage : ContentPage
         else
         { 
             // The search text is passed as both arguments.
-            var arr = await _database.SearchLikedHymnsAsync(e.NewTextValue, e.NewTextValue);
+            var results = await _database.SearchLikedHymnsAsync(e.NewTextValue, e.NewTextValue);
             if (e.NewTextValue != searchBar.Text)
                 return;
-            hymnal_listview.ItemsSource = arr;
+            hymnal_listview.ItemsSource = results;
         }
     }
     private async void SwipeFavourite_Clicked(object sender, EventArgs e)
     {
-        string atr = (sender as Button).CommandParameter.ToString();
-        await _database.UpdateLikeStatusAsync("1", atr);
+        string hymnNumber = (sender as Button).CommandParameter.ToString();
+        await _database.UpdateLikeStatusAsync("1", hymnNumber);
         // OnAppearing is called directly to reload the list after the removal.
         OnAppearing();
     }

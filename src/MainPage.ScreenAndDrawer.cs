@@ -306,7 +306,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     public async void OpenDevotion()
     {
         PageFader.IsVisible = true;
-        DevtionPopup.IsVisible = true;
+        DevotionPopup.IsVisible = true;
         btnSave.IsVisible = true;
         Random rnd = new Random();
         int DevNo = rnd.Next(125);
@@ -404,10 +404,10 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
     protected async void FrameSwipeRight(object sender, EventArgs e)
     {
         bool RmbrDevotion = Preferences.Get("RmbrDevotion", false);
-        var dv = await _database.CheckDayAsync("125");
+        var devotion = await _database.CheckDayAsync("125");
         if (RmbrDevotion == true)
         {
-            if (dv.title != _today.DayOfWeek.ToString())
+            if (devotion.title != _today.DayOfWeek.ToString())
             {
                 PageFader.IsVisible = true;
                 await PageFader.FadeTo(1.0, 200, Easing.SinInOut);

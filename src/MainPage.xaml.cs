@@ -59,8 +59,8 @@ namespace quaviza
         {
             base.OnAppearing();
             MessagingCenter.Send(this, "preventLandScape"); // Before the app is opened
-            var devive = DeviceDisplay.MainDisplayInfo;
-            var height = devive.Height;
+            var display = DeviceDisplay.MainDisplayInfo;
+            var height = display.Height;
             // Display height is in pixels. Taller screens push the content further down: above
             // 1270 by 60, above 1000 by 50, and otherwise it is left as it is.
             if (height > 1270)
@@ -125,8 +125,8 @@ namespace quaviza
             // resume on a later day than the page was made.
             _today = DateTime.Now;
             var devotion = await _database.CheckDayAsync("125");
-            var lv = Preferences.Get("RmbrDevotion", false);
-            if (lv == true && devotion.title != _today.DayOfWeek.ToString())
+            var rememberDevotion = Preferences.Get("RmbrDevotion", false);
+            if (rememberDevotion == true && devotion.title != _today.DayOfWeek.ToString())
             {
                 framelbl1.IsVisible = true;
                 framelbl2.IsVisible = false;
@@ -155,7 +155,7 @@ namespace quaviza
             // abruptly. Then the devotion is marked with "1" and the greeting is shown again.
             await PageFader.FadeTo(0, 200, Easing.SinInOut);
             PageFader.IsVisible = false;
-            DevtionPopup.IsVisible = false;
+            DevotionPopup.IsVisible = false;
             await _database.UpdateLikedDevotionAsync("1", _devotionid);
             welcomeScreen();
         }
@@ -163,7 +163,7 @@ namespace quaviza
         {
             await PageFader.FadeTo(0, 200, Easing.SinInOut);
             PageFader.IsVisible = false;
-            DevtionPopup.IsVisible = false;
+            DevotionPopup.IsVisible = false;
             welcomeScreen();
         }
         #endregion

@@ -147,9 +147,9 @@ public partial class ReadHymn : ContentPage
     {
         await speechButton.RotateXTo(40, 60, Easing.Linear);
         await speechButton.RotateXTo(0, 50, Easing.Linear);
-        // Notes and devotion are reloaded on every tap, whether the drawer is opening or closing.
+        // Notes and scripture are reloaded on every tap, whether the drawer is opening or closing.
         GetNotes(_newPosition);
-        GetDevotion(_newPosition);
+        GetScripture(_newPosition);
         if (isSongNotesOpen == false)
         {
             await OpenNotesDrawer();
@@ -172,18 +172,18 @@ public partial class ReadHymn : ContentPage
 
             try
             {
-                // The resource name is built from the Audios value, so it has to match an embedded
-                // file under the ResAudio folder exactly, including its extension. The previous
-                // player is disposed first.
+                // The resource name is built from the audioFile value, so it has to match an
+                // embedded file under the ResAudio folder exactly, including its extension. The
+                // previous player is disposed first.
                 player?.Dispose();
-                player = audioManager.CreatePlayer(GetStreamFromFile(Audios));
+                player = audioManager.CreatePlayer(GetStreamFromFile(audioFile));
                 player.Play();
             }
             catch
             {
                 // No player for this hymn: the bar goes back and the no-audio message shows.
                 player = null;
-                MessagingCenter.Send($"{_constNum}", "showNoAudioToast");
+                MessagingCenter.Send($"{_songNumber}", "showNoAudioToast");
                 StopAudio();
                 return;
             }
@@ -264,9 +264,9 @@ public partial class ReadHymn : ContentPage
         if (isPlaying == false)
         {
             // With no audio file name, a toast message is sent instead of creating a player.
-            if (string.IsNullOrEmpty(Audios))
+            if (string.IsNullOrEmpty(audioFile))
             {
-                MessagingCenter.Send($"{_constNum}", "showNoAudioToast");
+                MessagingCenter.Send($"{_songNumber}", "showNoAudioToast");
             }
             else
             {
@@ -280,14 +280,6 @@ public partial class ReadHymn : ContentPage
     }
 
     private Stream GetStreamFromFile(string filename)
-    {
-        var assembly = typeof(App).GetTypeInfo().Assembly;
-        var stream = assembly.GetManifestResourceStream("quaviza.ResAudio." + filename);
-
-        return stream;
-    }
-
-    private Stream GetStreamFromFile2(string filename)
     {
         var assembly = typeof(App).GetTypeInfo().Assembly;
         var stream = assembly.GetManifestResourceStream("quaviza.ResAudio." + filename);

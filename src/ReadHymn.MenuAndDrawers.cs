@@ -17,23 +17,23 @@ public partial class ReadHymn : ContentPage
 
         EnglishBtn.InputTransparent = false;
         ShareBtn.InputTransparent = false;
-        DragableLikeBtn.InputTransparent = false;
+        DraggableLikeBtn.InputTransparent = false;
         FontSizeSliderBtn.InputTransparent = false;
 
         List<Task> animations = new List<Task>();
         animations.Add(FontSizeSliderBtn.TranslateTo(0, 0, 200, Easing.SpringIn));
         animations.Add(ShareBtn.TranslateTo(0, 0, 300, Easing.SpringIn));
-        animations.Add(DragableLikeBtn.TranslateTo(0, 0, 400, Easing.SpringIn));
+        animations.Add(DraggableLikeBtn.TranslateTo(0, 0, 400, Easing.SpringIn));
         animations.Add(EnglishBtn.TranslateTo(0, 0, 500, Easing.SpringIn));
 
         animations.Add(FontSizeSliderBtn.FadeTo(1, 200, Easing.CubicInOut));
         animations.Add(ShareBtn.FadeTo(1, 300, Easing.CubicInOut));
-        animations.Add(DragableLikeBtn.FadeTo(1, 400, Easing.CubicInOut));
+        animations.Add(DraggableLikeBtn.FadeTo(1, 400, Easing.CubicInOut));
         animations.Add(EnglishBtn.FadeTo(1, 500, Easing.CubicInOut));
 
         animations.Add(FontSizeSliderBtn.ScaleTo(1, 200, Easing.CubicInOut));
         animations.Add(ShareBtn.ScaleTo(1, 300, Easing.CubicInOut));
-        animations.Add(DragableLikeBtn.ScaleTo(1, 400, Easing.CubicInOut));
+        animations.Add(DraggableLikeBtn.ScaleTo(1, 400, Easing.CubicInOut));
         animations.Add(EnglishBtn.ScaleTo(1, 500, Easing.CubicInOut));
 
         // This call is not awaited and the method only collects animation tasks that are never
@@ -53,17 +53,17 @@ public partial class ReadHymn : ContentPage
         // own spot. Durations go from 200 to 500 so the nearest button folds first.
         animations.Add(FontSizeSliderBtn.TranslateTo(0, 168, 500, Easing.SpringOut));
         animations.Add(ShareBtn.TranslateTo(0, 126, 400, Easing.SpringOut));
-        animations.Add(DragableLikeBtn.TranslateTo(0, 84, 300, Easing.SpringOut));
+        animations.Add(DraggableLikeBtn.TranslateTo(0, 84, 300, Easing.SpringOut));
         animations.Add(EnglishBtn.TranslateTo(0, 42, 200, Easing.SpringOut));
 
         animations.Add(FontSizeSliderBtn.FadeTo(0, 500, Easing.CubicInOut));
         animations.Add(ShareBtn.FadeTo(0, 400, Easing.CubicInOut));
-        animations.Add(DragableLikeBtn.FadeTo(0, 300, Easing.CubicInOut));
+        animations.Add(DraggableLikeBtn.FadeTo(0, 300, Easing.CubicInOut));
         animations.Add(EnglishBtn.FadeTo(0, 200, Easing.CubicInOut));
 
         animations.Add(FontSizeSliderBtn.ScaleTo(0, 500, Easing.CubicInOut));
         animations.Add(ShareBtn.ScaleTo(0, 400, Easing.CubicInOut));
-        animations.Add(DragableLikeBtn.ScaleTo(0, 300, Easing.CubicInOut));
+        animations.Add(DraggableLikeBtn.ScaleTo(0, 300, Easing.CubicInOut));
         animations.Add(EnglishBtn.ScaleTo(0, 200, Easing.CubicInOut));
 
         // This is not awaited, so the plus button can come back while the four buttons are still
@@ -78,7 +78,7 @@ public partial class ReadHymn : ContentPage
         // tapped. ExpandButtons clears this before its animations start.
         ShareBtn.InputTransparent = true;
         EnglishBtn.InputTransparent = true;
-        DragableLikeBtn.InputTransparent = true;
+        DraggableLikeBtn.InputTransparent = true;
         FontSizeSliderBtn.InputTransparent = true;
         areMenuButtonsExpanded = false;
     }
@@ -148,7 +148,7 @@ public partial class ReadHymn : ContentPage
          Task[] animations = new[]
         {
             ShareBtn.FadeTo(0, animDuration, Easing.CubicInOut),
-            DragableLikeBtn.FadeTo(0, animDuration, Easing.CubicInOut),
+            DraggableLikeBtn.FadeTo(0, animDuration, Easing.CubicInOut),
             EnglishBtn.FadeTo(0, animDuration, Easing.CubicInOut),
             FontSizeSliderBtn.FadeTo(0, animDuration, Easing.CubicInOut),
             PlusBtn.FadeTo(0, animDuration, Easing.CubicInOut)
@@ -158,7 +158,7 @@ public partial class ReadHymn : ContentPage
         await Task.WhenAll(animations);
         
         ShareBtn.IsEnabled = false;
-        DragableLikeBtn.IsEnabled = false;
+        DraggableLikeBtn.IsEnabled = false;
         EnglishBtn.IsEnabled = false;
         FontSizeSliderBtn.IsEnabled = false;
         PlusBtn.IsEnabled = false;
@@ -169,7 +169,7 @@ public partial class ReadHymn : ContentPage
         uint animDuration = 250;
 
         ShareBtn.IsEnabled = true;
-        DragableLikeBtn.IsEnabled = true;
+        DraggableLikeBtn.IsEnabled = true;
         EnglishBtn.IsEnabled = true;
         FontSizeSliderBtn.IsEnabled = true;
         PlusBtn.IsEnabled = true;
@@ -178,7 +178,7 @@ public partial class ReadHymn : ContentPage
         Task[] animations = new[]
         {
             ShareBtn.FadeTo(1, animDuration, Easing.CubicInOut),
-            DragableLikeBtn.FadeTo(1, animDuration, Easing.CubicInOut),
+            DraggableLikeBtn.FadeTo(1, animDuration, Easing.CubicInOut),
             EnglishBtn.FadeTo(1, animDuration, Easing.CubicInOut),
             FontSizeSliderBtn.FadeTo(1, animDuration, Easing.CubicInOut),
             PlusBtn.FadeTo(1, animDuration, Easing.CubicInOut)
@@ -217,9 +217,9 @@ public partial class ReadHymn : ContentPage
             try
             {
                 // A new player is created on every like; the previous one is disposed first.
-                player2?.Dispose();
-                player2 = audioManager.CreatePlayer(GetStreamFromFile2("like.wav"));
-                player2.Play();
+                likePlayer?.Dispose();
+                likePlayer = audioManager.CreatePlayer(GetStreamFromFile("like.wav"));
+                likePlayer.Play();
                 isFavorite = true;
                 PathLikeOutline.IsVisible = false;
                 PathLikeFilled.IsVisible = true;
@@ -356,21 +356,21 @@ public partial class ReadHymn : ContentPage
         isKeyPadOpen = false;
     }
 
-    public async Task GetDevotion(string current_song)
+    public async Task GetScripture(string current_song)
     {
         await Task.Run(async () =>
         {
             {
-                var devo_msg = await _database.GetScriptureAsync(current_song);
+                var scripture = await _database.GetScriptureAsync(current_song);
 
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     // If no scripture exists for the hymn, the placeholder text is shown and the
                     // verse is cleared.
-                    if (devo_msg != null)
+                    if (scripture != null)
                     {
-                        lblBody.Text = devo_msg.body.TrimEnd();
-                        lblVerse.Text = devo_msg.reference.TrimEnd();
+                        lblBody.Text = scripture.body.TrimEnd();
+                        lblVerse.Text = scripture.reference.TrimEnd();
                     }
                     else
                     {

@@ -164,13 +164,13 @@ public partial class ReadHymn : ContentPage
         // is awaited.
         await FadeAndDisableElements();
         var number = e.CurrentPosition + 1;
-        _constNum = number;
+        _songNumber = number;
         _newPosition = number.ToString();
         var hymn = await _database.GetSingleHymnsAsync(number.ToString());
         // A later swipe has moved on while this hymn was read; that swipe's handler fills the page.
         if (_newPosition != number.ToString())
             return;
-        Audios = hymn.audio;
+        audioFile = hymn.audio;
         marqueeTitle.Text = $"Song no.{_newPosition} - {hymn.title} - {hymn.title2}";
         // liked is read as a two-state code: 1 shows the outline heart and 2 the filled one. Any
         // other value leaves the icons and isFavorite as they were for the previous hymn.
@@ -500,16 +500,16 @@ public partial class ReadHymn : ContentPage
 
     /// <summary>
     /// Sets the number, audio name, title and like state for the hymn the page opens on, using
-    /// _index; at position 0 the carousel raises no PositionChanged to set them. The same liked
-    /// codes apply as in carouselView_PositionChanged, but this method does not stop playback.
+    /// _startNumber; at position 0 the carousel raises no PositionChanged to set them. The same
+    /// liked codes apply as in carouselView_PositionChanged, but this method does not stop playback.
     /// </summary>
     private async Task StartUpSong()
     {
         //Normal loading
-        var hymn = await _database.GetSingleHymnsAsync(_index);
-        _newPosition = _index;
-        Audios = hymn.audio;
-        marqueeTitle.Text = $"Song no.{_index} - {hymn.title} - {hymn.title2}";
+        var hymn = await _database.GetSingleHymnsAsync(_startNumber);
+        _newPosition = _startNumber;
+        audioFile = hymn.audio;
+        marqueeTitle.Text = $"Song no.{_startNumber} - {hymn.title} - {hymn.title2}";
         favorite = Convert.ToInt16(hymn.liked);
 
         // Update the like button appearance based on the favorite status
@@ -535,8 +535,8 @@ public partial class ReadHymn : ContentPage
     /// </summary>
     async void LikeButton_Tapped(object sender, EventArgs e)
     {
-        await DragableLikeBtn.RotateXTo(40, 60, Easing.Linear);
-        await DragableLikeBtn.RotateXTo(0, 50, Easing.Linear);
+        await DraggableLikeBtn.RotateXTo(40, 60, Easing.Linear);
+        await DraggableLikeBtn.RotateXTo(0, 50, Easing.Linear);
 
         BtnLike_Clicked(sender, e);
     }

@@ -12,14 +12,11 @@ using quaviza.Converters;
 using quaviza.Services;
 using quaviza.ViewModels;
 using SkiaSharp.Views.Maui.Controls;
-using ISKCanvas = SkiaSharp.SKCanvas;
-using ISKPaint = SkiaSharp.SKPaint;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Platform;
-using Microsoft.Maui.Storage;
 namespace quaviza;
 
 [QueryProperty(nameof(Number), "number")]
@@ -31,12 +28,12 @@ public partial class ReadHymn : ContentPage
     private double lastPanY;
     private uint duration = 200;
     private double openY = 200;
-    private string? _index = "";
+    private string? _startNumber = "";
     private string? _newPosition = "";
     private bool isFavorite = false;
     private bool isReadingText = false;
     private int favorite;
-    private int _constNum;
+    private int _songNumber;
     private string hymn_number = "";
     public string? Number
     {
@@ -62,10 +59,10 @@ public partial class ReadHymn : ContentPage
 
     private IAudioManager? audioManager;
     private IAudioPlayer? player;
-    private IAudioPlayer? player2;
+    private IAudioPlayer? likePlayer;
     private bool isPlaying = false;
     private bool userIsDraggingSlider = false;
-    private string? Audios;
+    private string? audioFile;
     private CarouselView? carouselView;
     private bool isEngVersionOpen = false;
     private bool isSongNotesOpen = false;
@@ -206,8 +203,8 @@ public partial class ReadHymn : ContentPage
         // delays above; without them this field can still be null here. Position is zero-based
         // while hymn numbers start at 1, so hymn 12 is index 11.
         carouselView.Position = Convert.ToInt16(number) - 1;
-        _index = number;
-        _constNum = Convert.ToInt16(number);
+        _startNumber = number;
+        _songNumber = Convert.ToInt16(number);
         StartUpSong().ConfigureAwait(false);
         // Position is set a second time, to the same index, when it is non-zero after the song
         // starts loading.
@@ -272,7 +269,7 @@ public partial class ReadHymn : ContentPage
                     VerticalScrollBarVisibility = ScrollBarVisibility.Never
                 };
 
-                Border rounderedCorner = new Border()
+                Border roundedCorner = new Border()
                 {
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Margin = new Thickness(15),
@@ -283,7 +280,7 @@ public partial class ReadHymn : ContentPage
                         CornerRadius = 20,
                     },
                 };
-                StackLayout EnglishVerse1 = new StackLayout
+                StackLayout verseStack = new StackLayout
                 {
                     Spacing = 10,
                     Padding = new Thickness(20, 30, 20, 60),
@@ -333,19 +330,19 @@ public partial class ReadHymn : ContentPage
                 Label verse4_block = CreateVerseLabel("V4NotEmpty", "verse4", "[ Verse 4 ]");
                 Label verse5_block = CreateVerseLabel("V5NotEmpty", "verse5", "[ Verse 5 ]");
                 Label verse6_block = CreateVerseLabel("V6NotEmpty", "verse6", "[ Verse 6 ]");
-                EnglishVerse1.Children.Add(title);
-                EnglishVerse1.Children.Add(title2);
-                EnglishVerse1.Children.Add(key);
-                EnglishVerse1.Children.Add(boxView);
-                EnglishVerse1.Children.Add(verse1_block);
-                EnglishVerse1.Children.Add(chorus_block);
-                EnglishVerse1.Children.Add(verse2_block);
-                EnglishVerse1.Children.Add(verse3_block);
-                EnglishVerse1.Children.Add(verse4_block);
-                EnglishVerse1.Children.Add(verse5_block);
-                EnglishVerse1.Children.Add(verse6_block);
-                rounderedCorner.Content = EnglishVerse1;
-                ReadScrollView.Content = rounderedCorner;
+                verseStack.Children.Add(title);
+                verseStack.Children.Add(title2);
+                verseStack.Children.Add(key);
+                verseStack.Children.Add(boxView);
+                verseStack.Children.Add(verse1_block);
+                verseStack.Children.Add(chorus_block);
+                verseStack.Children.Add(verse2_block);
+                verseStack.Children.Add(verse3_block);
+                verseStack.Children.Add(verse4_block);
+                verseStack.Children.Add(verse5_block);
+                verseStack.Children.Add(verse6_block);
+                roundedCorner.Content = verseStack;
+                ReadScrollView.Content = roundedCorner;
                 // Each item built from the template gets its own handler, tied to its own scroll
                 // view.
                 ReadScrollView.Scrolled += ReadScrollView_Scrolled;

@@ -162,7 +162,7 @@ public class MainPageTests : IClassFixture<AppFixture>
     public void LastSongReopensByDoubleTapOrSwipeAndTheSwipeOpensADevotion()
     {
         var frame = Find<View>("TranslucentFrame");
-        var popup = Find<View>("DevtionPopup");
+        var popup = Find<View>("DevotionPopup");
         var close = StandInHost.Run(() => popup.GetVisualTreeDescendants().OfType<Button>().Single(b => b.Text == "Close"));
         void Swipe()
         {

@@ -104,11 +104,11 @@ public class ReadHymnTests : IClassFixture<AppFixture>
     public void LikeAndUnlikeSwitchTheHeartPlayTheSoundAndStoreTheState()
     {
         Open(1);
-        Touch("DragableLikeBtn");
+        Touch("DraggableLikeBtn");
         WaitFor(() => Liked && AppFixture.Query<string>("SELECT liked FROM RRHymnal WHERE hymn_numb = '1'") == "2");
         Assert.Equal(0.3, Players.Last().Duration);
 
-        Touch("DragableLikeBtn");
+        Touch("DraggableLikeBtn");
         WaitFor(() => !Liked && AppFixture.Query<string>("SELECT liked FROM RRHymnal WHERE hymn_numb = '1'") == "1");
     }
 
@@ -245,7 +245,7 @@ public class ReadHymnTests : IClassFixture<AppFixture>
         WaitFor(() => share.Opacity == 1);
         Assert.False(share.InputTransparent);
 
-        var like = Find<Border>("DragableLikeBtn");
+        var like = Find<Border>("DraggableLikeBtn");
         WaitFor(() => like.TranslationY == 0);
         Run(() =>
         {

@@ -51,7 +51,7 @@ namespace quaviza.Services
 
                 // True from Friday noon to Saturday noon; then the pick is limited to hymns 54 to
                 // 60.
-                bool condition = CheckCondition();
+                bool fridayNoonToSaturdayNoon = IsFridayNoonToSaturdayNoon();
 
                 int defaultStartRange = 1;
                 int defaultEndRange = 224;
@@ -64,7 +64,7 @@ namespace quaviza.Services
                 };
 
                 List<int> hymnNumbers;
-                if (condition)
+                if (fridayNoonToSaturdayNoon)
                 {
                     // Range(start, count) takes a count, so 54..60 gives end - start + 1 = 7
                     // numbers.
@@ -127,7 +127,7 @@ namespace quaviza.Services
             }
         }
 
-        private static bool CheckCondition()
+        private static bool IsFridayNoonToSaturdayNoon()
         {
             DateTime now = DateTime.Now;
             DayOfWeek dayOfWeek = now.DayOfWeek;

@@ -106,7 +106,7 @@ public class Database
         return await _database.QueryAsync<Hymn_Eng>("SELECT * FROM [TransHymn] WHERE [hymn_numb] = ?", number);
     }
      
-    public Task<List<Devotions>> GetAllLikedDevotionaAsync()
+    public Task<List<Devotions>> GetAllLikedDevotionsAsync()
     {
         // For devotions, favorite = 1 marks a liked entry, unlike the hymn value of 2.
         return _database.QueryAsync<Devotions>("SELECT * FROM [devotions] WHERE [favorite] = ?", 1);

@@ -113,8 +113,4 @@ namespace quaviza.Platforms.Android
             }
         }
     }
-
-    class ManifestInfo
-    {
-    }
 }
