@@ -180,9 +180,9 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
                 framelbl1.Text = "Valid Range is between (1-225)";
                 screen.Text = "0";
                 await Task.Delay(2000);
-                await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+                await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
                 framelbl1.Text = "Waiting for a number";
-                await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+                await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
                 count = 1;
             }
         }
@@ -226,7 +226,7 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
         Task.Run(async () =>
         {
             var hymn = await _database.GetSingleHymnsAsync(screen.Text);
-            await detailScreen.TranslateTo(0, -90, 150, Easing.SpringOut);
+            await detailScreen.TranslateTo(0, -90, _scrolltime, Easing.SpringOut);
             Device.BeginInvokeOnMainThread(async () =>
             {
                 // Rechecks the range here because screen.Text may have changed while the lookup
@@ -234,9 +234,9 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
                 if (string.IsNullOrEmpty(screen.Text) || Convert.ToInt16(screen.Text) == 0)
             {
                 screen.Text = "0";
-                await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+                await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
                 framelbl1.Text = "Waiting for a number";
-                await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);               
+                await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);               
             }
             else
             if (Convert.ToInt16(screen.Text) > 0 && Convert.ToInt16(screen.Text) < 226)
@@ -255,8 +255,8 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
                 framelbl1.Text = "Valid Range is between (1-225)";
             }
             // Drops the panel down and springs it back so each new preview is animated.
-            await detailScreen.TranslateTo(0, 160, 150, Easing.Linear);
-            await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+            await detailScreen.TranslateTo(0, 160, _scrolltime, Easing.Linear);
+            await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
         });
         });
         
@@ -285,9 +285,9 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
             framelbl1.Text = "";
             framelbl2.Text = "";
             framelbl3.Text = "";
-            await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+            await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
             framelbl1.Text = msgs[msg];
-            await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+            await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
         }
         else
         {

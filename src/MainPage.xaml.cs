@@ -422,10 +422,10 @@ namespace quaviza
                     framelbl2.IsVisible = true;
                     // The panel slides down 90 units, its text changes while it is out of view,
                     // and then it slides back. This keeps the text swap from being visible.
-                    await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+                    await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
                     framelbl1.Text = "It looks you're new here!";
                     framelbl2.Text = "type a number to continue";
-                    await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+                    await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
                 }
                 else
                 {
@@ -434,7 +434,7 @@ namespace quaviza
                     AllowFrameTap = true;
                     framelbl2.IsVisible = true;
                     framelbl3.IsVisible = true;
-                    await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+                    await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
                     framelbl1.Text = "You last opened song " + lstSong;
 
                     //This serves to calculate how long ago the user was last seen using this app
@@ -451,7 +451,7 @@ namespace quaviza
                     }
 
                     framelbl3.Text = "tap me twice to take you there";
-                    await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+                    await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
                 }
             }
         }
@@ -587,9 +587,9 @@ namespace quaviza
         private async void BtnClear_Clicked(object sender, EventArgs e)
         {
             screen.Text = "0";
-            await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+            await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
             framelbl1.Text = "waiting for a new number";
-            await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+            await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
         }
 
         /// <summary>
@@ -603,9 +603,9 @@ namespace quaviza
             if (screen.Text.Length == 0)
             {
                 screen.Text = "0";
-                await detailScreen.TranslateTo(0, 90, 150, Easing.SpringIn);
+                await detailScreen.TranslateTo(0, 90, _scrolltime, Easing.SpringIn);
                 framelbl1.Text = "Waiting for a number";
-                await detailScreen.TranslateTo(0, 0, 150, Easing.SpringOut);
+                await detailScreen.TranslateTo(0, 0, _scrolltime, Easing.SpringOut);
             }
         }
         #endregion

@@ -104,8 +104,8 @@ namespace quaviza.Services
                 // stay separate and UpdateCurrent replaces only its own extras.
                 PendingIntent pendingIntent = PendingIntent.GetActivity(context, notificationId, notificationIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 
-                var builder = new NotificationCompat.Builder(context, "hymn_notifications_channel")
-                    .SetContentTitle(notificationId == 1000 ? "Morning Hymn" : "Evening Hymn")
+                var builder = new NotificationCompat.Builder(context, NotificationService.NOTIFICATION_CHANNEL_ID)
+                    .SetContentTitle(notificationId == NotificationService.MORNING_ALARM_ID ? "Morning Hymn" : "Evening Hymn")
                     .SetContentText($"{hymnNumber}: {hymn.title}") 
                     .SetSmallIcon(Resource.Drawable.hymnicon)
                     .SetContentIntent(pendingIntent)

@@ -24,7 +24,7 @@ namespace quaviza.Services
         /// </summary>
         private const string CHANNEL_ID = "hymn_notification_channel";
         public const string NOTIFICATION_CHANNEL_ID = "hymn_notifications_channel";
-        private const int MORNING_ALARM_ID = 1000;
+        public const int MORNING_ALARM_ID = 1000;
         private const int EVENING_ALARM_ID = 1001;
 
         /// <summary>
