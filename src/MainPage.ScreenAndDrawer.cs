@@ -227,6 +227,8 @@ public partial class MainPage : ContentPage, INotifyPropertyChanged
         {
             var hymn = await _database.GetSingleHymnsAsync(screen.Text);
             await detailScreen.TranslateTo(0, -90, _scrolltime, Easing.SpringOut);
+            if (hymn == null)
+                return;
             Device.BeginInvokeOnMainThread(async () =>
             {
                 // Rechecks the range here because screen.Text may have changed while the lookup

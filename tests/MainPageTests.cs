@@ -95,6 +95,12 @@ public class MainPageTests : IClassFixture<AppFixture>
         Type("7");
         Press("BtnBackSpace");
         StandInHost.WaitFor(() => Screen == "0" && messages.Contains(Text("framelbl1")));
+
+        // 2, 2, 6 typed quickly: a lookup finds no hymn for 226; 99 is typed before its preview ends.
+        StandInHost.Unhandled = null;
+        StandInHost.Run(() => { foreach (var digit in "22699") Press("Btn" + digit); });
+        Shows("99");
+        Assert.Null(StandInHost.Unhandled);
     }
 
     [Fact]

@@ -20,6 +20,8 @@ public static class StandInHost
     public static Application App { get; private set; }
     public static Window Window { get; private set; }
     public static StandInDevice Device { get; } = new();
+    /// <summary>The last exception thrown on the main thread, which an Android host would end the app on.</summary>
+    public static Exception Unhandled { get; set; }
 
     /// <summary>
     /// Starts the app: the first call also starts the main thread and the device services. As on
@@ -189,7 +191,7 @@ public static class StandInHost
             foreach (var action in queue.GetConsumingEnumerable())
             {
                 try { action(); }
-                catch (Exception e) { Console.Error.WriteLine("Unhandled on the main thread: " + e); }
+                catch (Exception e) { Unhandled = e; Console.Error.WriteLine("Unhandled on the main thread: " + e); }
             }
         }
 
